@@ -1,0 +1,15 @@
+namespace DatingSiteASPNETClient.API.ServiceProvider
+{
+	using System;
+
+	public class OperationNotPerformedException : ApplicationException
+	{
+		public OperationNotPerformedException()
+		{
+		}
+
+		public OperationNotPerformedException(string aMessage) : base(aMessage)
+		{
+		}
+	}
+}
