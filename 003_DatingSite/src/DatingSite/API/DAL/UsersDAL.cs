@@ -375,7 +375,7 @@ namespace DatingSite.API.DAL
 		        }
 		        else
 		        {
-			        return null;
+			        return new UserDTO();
 		        }
 	        }
 	        catch(Exception exc)
