@@ -10,4 +10,4 @@ psql_admin "-tc \"SELECT 1 FROM pg_roles WHERE rolname = 'datingsite'\"" | grep 
 	psql_admin "-c \"CREATE ROLE datingsite LOGIN PASSWORD 'datingsite'\""
 psql_admin "-tc \"SELECT 1 FROM pg_database WHERE datname = 'datingsite'\"" | grep -q 1 ||
 	psql_admin "-c \"CREATE DATABASE datingsite OWNER datingsite\""
-PGPASSWORD=datingsite psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U datingsite -d datingsite -f schema.sql
+PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=datingsite psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U datingsite -d datingsite -f schema.sql

@@ -76,6 +76,7 @@ namespace System.Data.SqlClient
 	{
 		internal string mName;
 		internal SqlDbType mType;
+		internal int mSize;
 
 		public SqlParameter(string aName, SqlDbType aType)
 		{
@@ -107,6 +108,9 @@ namespace System.Data.SqlClient
 				lValue = DBNull.Value;
 			else if (lNullable != null)
 				lValue = lValue.GetType().GetProperty("Value").GetValue(lValue, null);
+			// Like SQL Server's client, a string longer than the parameter's size is cut to it.
+			if (mSize > 0 && lValue is string && ((string)lValue).Length > mSize)
+				lValue = ((string)lValue).Substring(0, mSize);
 
 			NpgsqlParameter lParameter = new NpgsqlParameter(aPlaceholder, lType);
 			lParameter.Value = lValue;
@@ -131,7 +135,9 @@ namespace System.Data.SqlClient
 
 		public SqlParameter Add(string aName, SqlDbType aType, int aSize)
 		{
-			return Add(new SqlParameter(aName, aType));
+			SqlParameter lParameter = Add(aName, aType);
+			lParameter.mSize = aSize;
+			return lParameter;
 		}
 
 		public SqlParameter this[string aName]
