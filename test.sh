@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build DatingSite.slnx -nologo -v q
-003_DatingSite/Database/setup.sh
+./start.sh
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 result=$(mktemp)
 status=0

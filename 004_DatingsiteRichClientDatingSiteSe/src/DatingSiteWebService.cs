@@ -9,14 +9,14 @@ namespace DatingsiteRichClient.DatingSiteService {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="DatingSiteWebServiceSoap", Namespace="datingsite.example/DatingSiteWS")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="DatingSiteWebServiceSoap", Namespace="solbevex.org/DatingSiteWS")]
     public class DatingSiteWebService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public DatingSiteWebService() {
             this.Url = "http://203.0.113.1/datingsitews/service.asmx";
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/AuthenticateUser", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/AuthenticateUser", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public AuthenticateUserResult AuthenticateUser(string aUserName, string aMd5Password) {
             object[] results = this.Invoke("AuthenticateUser", new object[] {
                         aUserName,
@@ -35,7 +35,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((AuthenticateUserResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetSecureImage", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetSecureImage", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetSecureImageResult GetSecureImage() {
             object[] results = this.Invoke("GetSecureImage", new object[0]);
             return ((GetSecureImageResult)(results[0]));
@@ -50,7 +50,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetSecureImageResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/LogOut", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/LogOut", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MethodStatus LogOut(string aSessionID) {
             object[] results = this.Invoke("LogOut", new object[] {
                         aSessionID});
@@ -67,7 +67,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/RegisterUser", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/RegisterUser", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public RegisterUserStatus RegisterUser(BasicUserProfileDTO aUserProfile, string aSecureImageText, string aGuestSessionID) {
             object[] results = this.Invoke("RegisterUser", new object[] {
                         aUserProfile,
@@ -88,7 +88,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((RegisterUserStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/UpdateUserProfile", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/UpdateUserProfile", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public UpdateUserProfileStatus UpdateUserProfile(int aUserID, BasicUserProfileDTO aUserProfile, string aSessionID) {
             object[] results = this.Invoke("UpdateUserProfile", new object[] {
                         aUserID,
@@ -109,7 +109,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((UpdateUserProfileStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetUserProfile", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetUserProfile", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetUserProfileResult GetUserProfile(int aUserID, string aSessionID) {
             object[] results = this.Invoke("GetUserProfile", new object[] {
                         aUserID,
@@ -128,7 +128,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetUserProfileResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetUsersCount", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetUsersCount", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetUsersCountResult GetUsersCount() {
             object[] results = this.Invoke("GetUsersCount", new object[0]);
             return ((GetUsersCountResult)(results[0]));
@@ -143,7 +143,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetUsersCountResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/ChangeUserPassword", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/ChangeUserPassword", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ChangePasswordStatus ChangeUserPassword(int aUserID, string aOldPasswordMd5, string aNewPasswordMd5, string aSessionID) {
             object[] results = this.Invoke("ChangeUserPassword", new object[] {
                         aUserID,
@@ -166,7 +166,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((ChangePasswordStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/ChangeAdminPassword", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/ChangeAdminPassword", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public ChangePasswordStatus ChangeAdminPassword(int aAdminID, string aOldPasswordMd5, string aNewPasswordMd5, string aSessionID) {
             object[] results = this.Invoke("ChangeAdminPassword", new object[] {
                         aAdminID,
@@ -189,7 +189,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((ChangePasswordStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/DeleteUser", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/DeleteUser", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MethodStatus DeleteUser(int aUserID, string aSessionID) {
             object[] results = this.Invoke("DeleteUser", new object[] {
                         aUserID,
@@ -208,7 +208,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/SearchUsers", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/SearchUsers", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public SearchUsersResult SearchUsers(int aPageIndex, int aPageSize, string aTown, string aGender, int aAgeFrom, int aAgeTo, string aSessionID) {
             object[] results = this.Invoke("SearchUsers", new object[] {
                         aPageIndex,
@@ -237,7 +237,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((SearchUsersResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetSearchUsersCount", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetSearchUsersCount", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetSearchUsersCountResult GetSearchUsersCount(string aTown, string aGender, int aAgeFrom, int aAgeTo, string aSessionID) {
             object[] results = this.Invoke("GetSearchUsersCount", new object[] {
                         aTown,
@@ -262,7 +262,8 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetSearchUsersCountResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/UpdateLastActivity", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/UpdateUserLastActivity", RequestElementName="UpdateUserLastActivity", ResponseElementName="UpdateUserLastActivityResponse", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute("UpdateUserLastActivityResult")]
         public MethodStatus UpdateLastActivity(int aUserID, string aSessionID) {
             object[] results = this.Invoke("UpdateLastActivity", new object[] {
                         aUserID,
@@ -281,7 +282,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/UploadUserPicture", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/UploadUserPicture", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MethodStatus UploadUserPicture(int aUserID, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] aPictureBytes, string aSessionID) {
             object[] results = this.Invoke("UploadUserPicture", new object[] {
                         aUserID,
@@ -302,7 +303,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/AddCategory", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/AddCategory", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public AddCategoryResult AddCategory(int aUserID, string aCategoryName, string aSessionID) {
             object[] results = this.Invoke("AddCategory", new object[] {
                         aUserID,
@@ -323,7 +324,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((AddCategoryResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/DeleteCategory", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/DeleteCategory", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MethodStatus DeleteCategory(int aCategoryID, string aSessionID) {
             object[] results = this.Invoke("DeleteCategory", new object[] {
                         aCategoryID,
@@ -342,7 +343,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/RenameCategory", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/RenameCategory", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public AddCategoryStatus RenameCategory(int aCategoryID, string aNewName, string aSessionID) {
             object[] results = this.Invoke("RenameCategory", new object[] {
                         aCategoryID,
@@ -363,7 +364,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((AddCategoryStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetCategories", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetCategories", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetCategoriesResult GetCategories(int aUserID, string aSessionID) {
             object[] results = this.Invoke("GetCategories", new object[] {
                         aUserID,
@@ -382,7 +383,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetCategoriesResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetFriendsInCategory", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetFriendsInCategory", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetFriendsInCategoryResult GetFriendsInCategory(int aUserID, int aCategoryID, string aSessionID) {
             object[] results = this.Invoke("GetFriendsInCategory", new object[] {
                         aUserID,
@@ -403,7 +404,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetFriendsInCategoryResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetCategorizedFriendsList", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetCategorizedFriendsList", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetCategorizedFriendsResult GetCategorizedFriendsList(int aUserID, string aSessionID) {
             object[] results = this.Invoke("GetCategorizedFriendsList", new object[] {
                         aUserID,
@@ -422,7 +423,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetCategorizedFriendsResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetNewFriendsCategory", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetNewFriendsCategory", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetNewFriendsCategoryResult GetNewFriendsCategory(int aUserID, string aSessionID) {
             object[] results = this.Invoke("GetNewFriendsCategory", new object[] {
                         aUserID,
@@ -441,7 +442,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetNewFriendsCategoryResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/AddFriend", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/AddFriend", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public AddFriendResult AddFriend(int aFriendUserID, int aCategoryID, string aSessionID) {
             object[] results = this.Invoke("AddFriend", new object[] {
                         aFriendUserID,
@@ -462,7 +463,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((AddFriendResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/DeleteFriend", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/DeleteFriend", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MethodStatus DeleteFriend(int aFriendID, string aSessionID) {
             object[] results = this.Invoke("DeleteFriend", new object[] {
                         aFriendID,
@@ -481,7 +482,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/MoveFriend", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/MoveFriend", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MethodStatus MoveFriend(int aFriendID, int aCategoryID, string aSessionID) {
             object[] results = this.Invoke("MoveFriend", new object[] {
                         aFriendID,
@@ -502,7 +503,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetNewMessagesCounts", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetNewMessagesCounts", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetNewMessagesCountsResult GetNewMessagesCounts(int aUserID, string aSessionID) {
             object[] results = this.Invoke("GetNewMessagesCounts", new object[] {
                         aUserID,
@@ -521,7 +522,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetNewMessagesCountsResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/SendMessage", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/SendMessage", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public MethodStatus SendMessage(int aUserIDFrom, int aUserIDTo, string aText, string aSessionID) {
             object[] results = this.Invoke("SendMessage", new object[] {
                         aUserIDFrom,
@@ -544,7 +545,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((MethodStatus)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetConversation", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetConversation", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetConversationResult GetConversation(int aUserID, int aUserFriendID, int aMessagesCount, string aSessionID) {
             object[] results = this.Invoke("GetConversation", new object[] {
                         aUserID,
@@ -567,7 +568,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetConversationResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetFullConversation", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetFullConversation", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetConversationResult GetFullConversation(int aUserID, int aUserFriendID, string aSessionID) {
             object[] results = this.Invoke("GetFullConversation", new object[] {
                         aUserID,
@@ -588,7 +589,7 @@ namespace DatingsiteRichClient.DatingSiteService {
             return ((GetConversationResult)(results[0]));
         }
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("datingsite.example/DatingSiteWS/GetConversationXml", RequestNamespace="datingsite.example/DatingSiteWS", ResponseNamespace="datingsite.example/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("solbevex.org/DatingSiteWS/GetConversationXml", RequestNamespace="solbevex.org/DatingSiteWS", ResponseNamespace="solbevex.org/DatingSiteWS", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public GetConversationXmlResult GetConversationXml(int aUserID1, int aUserID2, string aSessionID) {
             object[] results = this.Invoke("GetConversationXml", new object[] {
                         aUserID1,

@@ -243,5 +243,31 @@ namespace DatingSite.Tests
 			Assert.Equal("InvalidOperationException",
 				Sql("SELECT \"ExceptionType\" FROM \"ExceptionsLog\" WHERE \"Message\" = @p0", lMessage));
 		}
+
+		[Fact]
+		public void S2_RegistrationMailsThePassword()
+		{
+			ServiceHost lHost = ServiceHost.Create();
+			string lName = NewName();
+			Assert.Equal(RegisterUserStatus.WrongSecureImageText, lHost.Register(lName, lName + "@example.test", false));
+			Assert.Equal(RegisterUserStatus.Success, lHost.Register(lName, lName + "@example.test", true));
+			Assert.Equal(RegisterUserStatus.UserNameAlreadyExists, lHost.Register(lName, NewName() + "@example.test", true));
+			Assert.Equal(RegisterUserStatus.EmailAlreadyExists, lHost.Register(NewName(), lName + "@example.test", true));
+
+			// The mail server started by start.sh prints each message it receives.
+			string lPassword = null;
+			for (int i = 0; i < 20 && lPassword == null; i++)
+			{
+				System.Threading.Thread.Sleep(250);
+				string lMail = File.ReadAllText("/tmp/datingsite/mail.log");
+				System.Text.RegularExpressions.Match lMatch = System.Text.RegularExpressions.Regex.Match(lMail,
+					"Potrebitelsko ime: " + lName + "\\s+Parola: (\\w+)");
+				if (lMatch.Success) lPassword = lMatch.Groups[1].Value;
+			}
+			Assert.NotNull(lPassword);
+			AuthenticateUserResult lLogIn = LogIn(lName, lPassword);
+			Assert.Equal(AuthenticateUserStatus.Success, lLogIn.Status);
+			Assert.Equal("Нови контакти", mService.GetCategories(lLogIn.UserID, lLogIn.SessionID).Categories.Single().Name);
+		}
 	}
 }

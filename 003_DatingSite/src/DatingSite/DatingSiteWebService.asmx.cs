@@ -17,7 +17,7 @@ namespace DatingSite
 	/// This namespace is part of every SOAP message and generated client proxy; changing it breaks
 	/// existing clients.
 	/// </summary>
-	[System.Web.Services.WebService(Namespace="services.example/DatingSiteWS")]
+	[System.Web.Services.WebService(Namespace="solbevex.org/DatingSiteWS")]
 	public class DatingSiteWebService : System.Web.Services.WebService
 	{
 		/// <summary>

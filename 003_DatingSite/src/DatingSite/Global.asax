@@ -1,0 +1,1 @@
+<%@ Application Inherits="DatingSite.Global" Language="C#" %>
