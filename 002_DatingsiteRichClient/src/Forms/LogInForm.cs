@@ -212,7 +212,7 @@ namespace DatingsiteRichClient.Forms
 				TextBoxUserName.Enabled = true;
 
 				// If authentication is succesful proced
-				if( aResult.Status == AuthStatus.Connected )
+				if( aResult.Status == AuthenticateUserStatus.Success )
 				{
 					DialogResult = DialogResult.OK;
 					mSessionID   = aResult.SessionID;
