@@ -8,7 +8,7 @@ dotnet build DatingSite.slnx -nologo -v q
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 result=$(mktemp)
 status=0
-xvfb-run -a -s "-screen 0 1024x768x24" mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+timeout 1500 xvfb-run -a -s "-screen 0 1024x768x24" mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
 	tests/DatingSite.Tests/bin/Debug/net48/DatingSite.Tests.dll -noshadow -xml "$result" || status=$?
 passed=$(grep -o '<assembly [^>]*' "$result" | grep -o ' passed="[0-9]*"' | grep -o '[0-9]*' || echo 0)
 failed=$(grep -o '<assembly [^>]*' "$result" | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*' || echo 0)

@@ -40,6 +40,10 @@ namespace DatingSite.Tests
 			lConfigSystem.SetValue(null, lTestConfigSystem);
 			Core.LoadConfiguration();
 			Core.Connected = true;
+			// The client makes every call asynchronously and finishes it on the form's thread; the
+			// tests also call the service directly from that thread, so they need more than the
+			// two connections that a callback waiting for the thread may hold.
+			System.Net.ServicePointManager.DefaultConnectionLimit = 20;
 			mAnswerer.Interval = 100;
 			mAnswerer.Tick += delegate
 			{
@@ -68,6 +72,8 @@ namespace DatingSite.Tests
 
 		public void Dispose()
 		{
+			foreach (Form lForm in Application.OpenForms.Cast<Form>().ToArray())
+				lForm.Dispose();
 			mAnswerer.Dispose();
 		}
 
