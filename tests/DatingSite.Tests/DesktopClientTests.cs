@@ -32,12 +32,8 @@ namespace DatingSite.Tests
 
 		public DesktopClientTests()
 		{
-			// Under Mono the first SOAP client proxy puts System.Web's configuration system in place,
-			// which outside a program started from an .exe no longer reads the test's own settings.
-			FieldInfo lConfigSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", ALL);
-			object lTestConfigSystem = lConfigSystem.GetValue(null);
+			TestConfiguration.Keep();
 			Core.service = new DatingsiteRichClient.DatingSiteService.DatingSiteWebService();
-			lConfigSystem.SetValue(null, lTestConfigSystem);
 			Core.LoadConfiguration();
 			Core.Connected = true;
 			// The client makes every call asynchronously and finishes it on the form's thread; the

@@ -17,7 +17,13 @@ namespace DatingSite.Tests
 	/// </summary>
 	public class ServiceTests
 	{
-		private readonly DatingSiteWebService mService = new DatingSiteWebService();
+		private readonly DatingSiteWebService mService;
+
+		public ServiceTests()
+		{
+			TestConfiguration.Keep();
+			mService = new DatingSiteWebService();
+		}
 
 		internal static string NewName()
 		{
@@ -36,12 +42,29 @@ namespace DatingSite.Tests
 			return lUserID;
 		}
 
+		/// <summary>
+		/// The password in the registration e-mail to the member, as the mail server that
+		/// start.sh runs prints it.
+		/// </summary>
+		internal static string MailedPassword(string aUserName)
+		{
+			for (int i = 0; i < 40; i++)
+			{
+				System.Text.RegularExpressions.Match lMatch = System.Text.RegularExpressions.Regex.Match(
+					File.ReadAllText("/tmp/datingsite/mail.log"), "Potrebitelsko ime: " + aUserName + "\\s+Parola: (\\w+)");
+				if (lMatch.Success)
+					return lMatch.Groups[1].Value;
+				System.Threading.Thread.Sleep(250);
+			}
+			return null;
+		}
+
 		private AuthenticateUserResult LogIn(string aUserName, string aPassword = "secret")
 		{
 			return mService.AuthenticateUser(aUserName, Utils.GetMd5Hash(aPassword));
 		}
 
-		private static object Sql(string aSql, params object[] aValues)
+		internal static object Sql(string aSql, params object[] aValues)
 		{
 			using (NpgsqlConnection lConnection = new NpgsqlConnection("Host=127.0.0.1;Database=datingsite;Username=datingsite;Password=datingsite"))
 			{
@@ -254,17 +277,7 @@ namespace DatingSite.Tests
 			Assert.Equal(RegisterUserStatus.UserNameAlreadyExists, lHost.Register(lName, NewName() + "@example.test", true));
 			Assert.Equal(RegisterUserStatus.EmailAlreadyExists, lHost.Register(NewName(), lName + "@example.test", true));
 
-			// The mail server started by start.sh prints each message it receives.
-			string lPassword = null;
-			for (int i = 0; i < 20 && lPassword == null; i++)
-			{
-				System.Threading.Thread.Sleep(250);
-				string lMail = File.ReadAllText("/tmp/datingsite/mail.log");
-				System.Text.RegularExpressions.Match lMatch = System.Text.RegularExpressions.Regex.Match(lMail,
-					"Potrebitelsko ime: " + lName + "\\s+Parola: (\\w+)");
-				if (lMatch.Success) lPassword = lMatch.Groups[1].Value;
-			}
-			Assert.NotNull(lPassword);
+			string lPassword = MailedPassword(lName);
 			AuthenticateUserResult lLogIn = LogIn(lName, lPassword);
 			Assert.Equal(AuthenticateUserStatus.Success, lLogIn.Status);
 			Assert.Equal("Нови контакти", mService.GetCategories(lLogIn.UserID, lLogIn.SessionID).Categories.Single().Name);

@@ -11,6 +11,11 @@ namespace DatingSite.Tests
 	{
 		private readonly SessionManager mSessions = SessionManager.Instance;
 
+		public SessionManagerTests()
+		{
+			TestConfiguration.Keep();
+		}
+
 		[Fact]
 		public void GuestSessionKeepsItsCodeUntilLogOut()
 		{

@@ -30,13 +30,13 @@ namespace DatingSiteASPNETClient.Includes
 		/// <summary>
 		/// Replaces every "~" in the style and script paths with the application path only at
 		/// render time; for example, "~/Styles/main.css" under "/Site" becomes
-		/// "/Site/Styles/main.css".
+		/// "/Site/Styles/main.css", and under the root "/Styles/main.css".
 		/// </summary>
 		protected override void Render(System.Web.UI.HtmlTextWriter writer) 
 		{
-			LiteralCSSPath.Text = LiteralCSSPath.Text.Replace("~", Request.ApplicationPath);
+			LiteralCSSPath.Text = LiteralCSSPath.Text.Replace("~", Request.ApplicationPath.TrimEnd('/'));
 			LiteralJavaScriptPath.Text = 
-				LiteralJavaScriptPath.Text.Replace("~", Request.ApplicationPath);
+				LiteralJavaScriptPath.Text.Replace("~", Request.ApplicationPath.TrimEnd('/'));
 
 			base.Render(writer);
 		}

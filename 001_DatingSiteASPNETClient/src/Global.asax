@@ -1,0 +1,1 @@
+<%@ Application Inherits="DatingSiteASPNETClient.Global" Language="C#" %>

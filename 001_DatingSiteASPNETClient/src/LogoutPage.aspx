@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="DatingSiteASPNETClient.LogoutPage" %>
+<%@ Register TagPrefix="ds" TagName="Head" Src="~/Includes/HeadControl.ascx" %>
+<%@ Register TagPrefix="ds" TagName="Menu" Src="~/Includes/MenuControl.ascx" %>
+<!DOCTYPE html>
+<html>
+<ds:Head id="IncludeHead" runat="server" PageTitle="Изход" />
+<body>
+<ds:Menu id="IncludeMenu" runat="server" />
+<form id="FormMain" runat="server">
+<div class="content">
+<p>Вие излязохте от сайта. <a href="LoginPage.aspx">Вход</a></p>
+</div>
+</form>
+</body>
+</html>
