@@ -56,23 +56,64 @@ namespace DatingSite.Tests
 			if (aNamesAndValues.Length % 2 == 1)
 				lFields[aNamesAndValues[aNamesAndValues.Length - 1]] = "submit";
 
+			string lAction = HttpUtility.HtmlDecode(Regex.Match(Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+			if (Page.Contains("multipart/form-data"))
+			{
+				// A value "file:NAME:BASE64" is sent as the file NAME.
+				StringBuilder lParts = new StringBuilder();
+				foreach (KeyValuePair<string, string> lField in lFields)
+				{
+					string[] lFile = lField.Value.StartsWith("file:") ? lField.Value.Split(':') : null;
+					lParts.Append("--BOUNDARY\r\nContent-Disposition: form-data; name=\"" + lField.Key + "\"");
+					if (lFile != null)
+						lParts.Append("; filename=\"" + lFile[1] + "\"\r\nContent-Type: application/octet-stream\r\n\r\n"
+							+ Encoding.GetEncoding(28591).GetString(Convert.FromBase64String(lFile[2])) + "\r\n");
+					else
+						lParts.Append("\r\n\r\n" + Encoding.GetEncoding(28591).GetString(Encoding.UTF8.GetBytes(lField.Value)) + "\r\n");
+				}
+				lParts.Append("--BOUNDARY--\r\n");
+				return Send(new Uri(Url, lAction), Encoding.GetEncoding(28591).GetBytes(lParts.ToString()), "multipart/form-data; boundary=BOUNDARY");
+			}
 			StringBuilder lBody = new StringBuilder();
 			foreach (KeyValuePair<string, string> lField in lFields)
 				lBody.Append(HttpUtility.UrlEncode(lField.Key) + "=" + HttpUtility.UrlEncode(lField.Value) + "&");
-			string lAction = HttpUtility.HtmlDecode(Regex.Match(Page, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
-			return Send(new Uri(Url, lAction), lBody.ToString());
+			return Send(new Uri(Url, lAction), Encoding.UTF8.GetBytes(lBody.ToString()), "application/x-www-form-urlencoded");
 		}
 
-		private string Send(Uri aUrl, string aBody)
+		/// <summary>
+		/// Follows a postback link in the table row that holds aRowText.
+		/// </summary>
+		public string PostBackInRow(string aRowText, string aLinkText)
+		{
+			foreach (Match lRow in Regex.Matches(Page, "<tr[^>]*>(?:(?!</tr>).)*</tr>", RegexOptions.Singleline))
+			{
+				Match lLink = Regex.Match(lRow.Value, "__doPostBack\\((?:&#39;|')([^&']*)(?:&#39;|'),(?:&#39;|')(?:&#39;|')\\)\"[^>]*>" + Regex.Escape(aLinkText) + "<");
+				if (lRow.Value.Contains(">" + aRowText + "<") && lLink.Success)
+					return Submit("__EVENTTARGET", lLink.Groups[1].Value, "__EVENTARGUMENT", "");
+			}
+			Assert.True(false, "no row " + aRowText);
+			return null;
+		}
+
+		/// <summary>
+		/// Follows a postback link of the page (a pager, link button or command) by its text.
+		/// </summary>
+		public string PostBack(string aLinkText)
+		{
+			Match lLink = Regex.Match(Page, "__doPostBack\\((?:&#39;|')([^&']*)(?:&#39;|'),(?:&#39;|')(?:&#39;|')\\)\"[^>]*>" + Regex.Escape(aLinkText) + "<");
+			Assert.True(lLink.Success, "no link " + aLinkText);
+			return Submit("__EVENTTARGET", lLink.Groups[1].Value, "__EVENTARGUMENT", "");
+		}
+
+		private string Send(Uri aUrl, byte[] aBody, string aContentType = null)
 		{
 			HttpWebRequest lRequest = (HttpWebRequest)WebRequest.Create(aUrl);
 			lRequest.CookieContainer = mCookies;
 			if (aBody != null)
 			{
 				lRequest.Method = "POST";
-				lRequest.ContentType = "application/x-www-form-urlencoded";
-				byte[] lBytes = Encoding.UTF8.GetBytes(aBody);
-				lRequest.GetRequestStream().Write(lBytes, 0, lBytes.Length);
+				lRequest.ContentType = aContentType;
+				lRequest.GetRequestStream().Write(aBody, 0, aBody.Length);
 			}
 			HttpWebResponse lResponse;
 			try { lResponse = (HttpWebResponse)lRequest.GetResponse(); }
@@ -215,6 +256,149 @@ namespace DatingSite.Tests
 			lMember.Get("/Default.aspx");
 			Assert.Contains("Действието не беше извършено.", lMember.Page);
 			Assert.Contains("OperationNotPerformedException", File.ReadAllText("/tmp/datingsite/site-errors.log"));
+		}
+
+		private static byte[] Jpeg(int aWidth, int aHeight)
+		{
+			MemoryStream lJpeg = new MemoryStream();
+			new System.Drawing.Bitmap(aWidth, aHeight).Save(lJpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
+			return lJpeg.ToArray();
+		}
+
+		private static string[] Profile(string aUserName, string aEmail, string aTown)
+		{
+			return new[] { "IncludeUserProfile$TextBoxUserName", aUserName, "IncludeUserProfile$TextBoxEmail", aEmail,
+				"IncludeUserProfile$TextBoxFullName", "Test Member", "IncludeUserProfile$TextBoxTown", aTown,
+				"IncludeUserProfile$DropDownListGender", "M", "IncludeUserProfile$TextBoxBirthDate", "03.04.1990", "ButtonSubmitPersonalInfo" };
+		}
+
+		[Fact]
+		public void W4_EditProfileChangePasswordAndUploadPicture()
+		{
+			string lName, lOtherName;
+			int lUserID = ServiceTests.NewMember(out lName);
+			ServiceTests.NewMember(out lOtherName);
+			Browser lMember = new Browser();
+			lMember.LogIn(lName, "secret");
+
+			lMember.Get("/Profile/EditProfilePage.aspx");
+			lMember.Submit(Profile(lName, lName + "@example.test", "Русе"));
+			Assert.Equal("Русе", ServiceTests.Sql("SELECT \"Town\" FROM \"Users\" WHERE \"ID\" = @p0", lUserID));
+			lMember.Submit(Profile(lName, lOtherName + "@example.test", "Русе"));
+			Assert.Equal("Този e-mail вече е регистриран.", Label(lMember.Page, "IncludeUserProfile_LabelEmailAlreadyExists"));
+
+			lMember.Get("/Profile/ChangePasswordPage.aspx");
+			string[] lChange = { "HtmlInputHiddenOldPass", Browser.Md5("wrong"), "HtmlInputHiddenNewPass", Browser.Md5("new"),
+				"HtmlInputHiddenNewPassConfirm", Browser.Md5("new"), "ButtonChangePassword" };
+			lMember.Submit(lChange);
+			Assert.Equal("Грешна парола.", Label(lMember.Page, "LabelWrongPassword"));
+			lChange[1] = Browser.Md5("secret");
+			lMember.Submit(lChange);
+			Assert.Contains("window.close();", lMember.Page);
+			Browser lAgain = new Browser();
+			lAgain.LogIn(lName, "new");
+			Assert.Equal("/FriendsList/FriendsListPage.aspx", lAgain.Url.AbsolutePath);
+
+			// Only a .jpg under the size limit is taken.
+			string lUpload = "/Resources/UploadResourcePage.aspx?finished_handler=IncludePopupFinishedHandler&popup_name=UploadPicture";
+			lMember.Get(lUpload);
+			lMember.Submit("HtmlInputFileUploadFile", "file:me.png:" + Convert.ToBase64String(Jpeg(20, 20)), "ButtonSubmit");
+			Assert.DoesNotContain("window.close();", lMember.Page);
+			lMember.Submit("HtmlInputFileUploadFile", "file:big.jpg:" + Convert.ToBase64String(new byte[300000]), "ButtonSubmit");
+			Assert.DoesNotContain("window.close();", lMember.Page);
+			byte[] lPicture = Jpeg(60, 30);
+			lMember.Submit("HtmlInputFileUploadFile", "file:me.jpg:" + Convert.ToBase64String(lPicture), "ButtonSubmit");
+			Assert.Contains("window.opener.__doPostBack('IncludePopupFinishedHandler', 'UploadPicture')", lMember.Page);
+			Assert.Contains("window.close();", lMember.Page);
+
+			lMember.Get("/Profile/EditProfilePage.aspx");
+			Assert.Contains("src=\"../GetPicture.aspx?user_id=" + lUserID + "\"", lMember.Page);
+			Assert.Equal(lPicture, lMember.GetBytes("/GetPicture.aspx?user_id=" + lUserID));
+		}
+
+		[Fact]
+		public void W5_ViewAMembersProfileAndPicture()
+		{
+			string lName, lOtherName;
+			ServiceTests.NewMember(out lName);
+			int lOtherID = ServiceTests.NewMember(out lOtherName, "Бургас", "F");
+			DatingSiteWebService lService = new DatingSiteWebService();
+			byte[] lPicture = Jpeg(40, 40);
+			lService.UploadUserPicture(lOtherID, lPicture, lService.AuthenticateUser(lOtherName, Browser.Md5("secret")).SessionID);
+			Browser lMember = new Browser();
+			lMember.LogIn(lName, "secret");
+
+			lMember.Get("/Profile/ViewProfilePage.aspx?user_id=" + lOtherID);
+			Assert.Equal(lOtherName, Label(lMember.Page, "LabelUserName"));
+			Assert.Equal("Бургас", Label(lMember.Page, "LabelTown"));
+			Assert.Equal("жена", Label(lMember.Page, "LabelGender"));
+			Assert.Equal("1", Label(lMember.Page, "LabelVisitoursCount"));
+			Assert.Contains("href=\"ViewPicturePage.aspx?user_id=" + lOtherID + "\"", lMember.Page);
+
+			lMember.Get("/Profile/ViewPicturePage.aspx?user_id=" + lOtherID);
+			Assert.Contains("src=\"../GetPicture.aspx?user_id=" + lOtherID + "\"", lMember.Page);
+			Assert.Equal(lPicture, lMember.GetBytes("/GetPicture.aspx?user_id=" + lOtherID));
+		}
+
+		[Fact]
+		public void W6_SearchWithFiltersAcrossPages()
+		{
+			string lTown = ServiceTests.NewName(), lName = null;
+			int[] lIDs = new int[12];
+			for (int i = 0; i < 12; i++)
+				lIDs[i] = ServiceTests.NewMember(out lName, lTown, i == 0 ? "F" : "M", 20 + i);
+			Browser lMember = new Browser();
+			lMember.LogIn(lName, "secret");
+			Func<string, string, string, string, int> lSearch = (aTown, aGender, aFrom, aTo) =>
+			{
+				lMember.Get("/Search/UsersSearchPage.aspx");
+				lMember.Submit("TextBoxTown", aTown, "DropDownListGender", aGender, "TextBoxAgeFrom", aFrom, "TextBoxAgeTo", aTo, "ButtonSearch");
+				return Regex.Matches(lMember.Page, "ViewProfilePage.aspx\\?user_id=").Count;
+			};
+
+			Assert.Equal(10, lSearch(lTown, "", "", ""));
+			Assert.Contains("AddFriendPage.aspx?user_id=", lMember.Page);
+			lMember.PostBack("2");
+			Assert.Equal(2, Regex.Matches(lMember.Page, "ViewProfilePage.aspx\\?user_id=").Count);
+			Assert.Equal(1, lSearch(lTown, "F", "", ""));
+			Assert.Equal(3, lSearch(lTown, "", "25", "27"));
+			Assert.Equal(0, lSearch(lTown + "x", "", "", ""));
+			Assert.Contains("Няма намерени потребители.", lMember.Page);
+
+			// A page that no longer exists shows the last one.
+			Assert.Equal(10, lSearch(lTown, "", "", ""));
+			ServiceTests.Sql("DELETE FROM \"Users\" WHERE \"ID\" = ANY(@p0)", new[] { lIDs[0], lIDs[1], lIDs[2] });
+			lMember.PostBack("2");
+			Assert.Equal(9, Regex.Matches(lMember.Page, "ViewProfilePage.aspx\\?user_id=").Count);
+		}
+
+		[Fact]
+		public void W9_AdminDeletesMembersAndDownloadsTheirConversation()
+		{
+			// Names that sort first, so that both are on the admin's first page.
+			string lFirst = "00" + ServiceTests.NewName(), lSecond = "00" + ServiceTests.NewName(), lIgnored;
+			int lFirstID = ServiceTests.NewMember(out lIgnored), lSecondID = ServiceTests.NewMember(out lIgnored);
+			ServiceTests.Sql("UPDATE \"Users\" SET \"UserName\" = CASE WHEN \"ID\" = @p0 THEN @p1 ELSE @p2 END WHERE \"ID\" IN (@p0, @p3)",
+				lFirstID, lFirst, lSecond, lSecondID);
+			DatingSiteWebService lService = new DatingSiteWebService();
+			lService.SendMessage(lFirstID, lSecondID, "Среща в седем?", lService.AuthenticateUser(lFirst, Browser.Md5("secret")).SessionID);
+			string lAdminName = ServiceTests.NewName();
+			ServiceTests.Sql("INSERT INTO \"AdminCredentials\" (\"UserName\", \"Md5Password\") VALUES (@p0, @p1)", lAdminName, Browser.Md5("admin"));
+			Browser lAdmin = new Browser();
+			lAdmin.LogIn(lAdminName, "admin");
+
+			lAdmin.PostBackInRow(lFirst, "За разговор");
+			lAdmin.PostBackInRow(lSecond, "За разговор");
+			Match lXmlLink = Regex.Match(lAdmin.Page, "<a id=\"HyperlinkGetConversationXml\" href=\"([^\"]*)\"");
+			Assert.True(lXmlLink.Success);
+			string lXml = Encoding.UTF8.GetString(lAdmin.GetBytes(HttpUtility.HtmlDecode(lXmlLink.Groups[1].Value)));
+			Assert.Contains("<MessageText>Среща в седем?</MessageText>", lXml);
+			Assert.Contains("<UserNameFrom>" + lFirst + "</UserNameFrom>", lXml);
+
+			lAdmin.PostBackInRow(lFirst, "Изтрий");
+			lAdmin.PostBackInRow(lSecond, "Изтрий");
+			Assert.Equal(0L, ServiceTests.Sql("SELECT count(*) FROM \"Users\" WHERE \"ID\" IN (@p0, @p1)", lFirstID, lSecondID));
+			Assert.DoesNotContain(lFirst, lAdmin.Page);
 		}
 	}
 }
