@@ -400,5 +400,111 @@ namespace DatingSite.Tests
 			Assert.Equal(0L, ServiceTests.Sql("SELECT count(*) FROM \"Users\" WHERE \"ID\" IN (@p0, @p1)", lFirstID, lSecondID));
 			Assert.DoesNotContain(lFirst, lAdmin.Page);
 		}
+
+		private static string PostBackTarget(string aPage, string aTargetPart)
+		{
+			Match lLink = Regex.Match(aPage, "__doPostBack\\((?:&#39;|')([^&']*" + Regex.Escape(aTargetPart) + ")(?:&#39;|')");
+			Assert.True(lLink.Success, "no link " + aTargetPart);
+			return lLink.Groups[1].Value;
+		}
+
+		[Fact]
+		public void W7_FriendsListsAndTheirPopups()
+		{
+			string lName, lFriendName, lOtherName;
+			int lUserID = ServiceTests.NewMember(out lName);
+			int lFriendID = ServiceTests.NewMember(out lFriendName);
+			int lOtherID = ServiceTests.NewMember(out lOtherName);
+			Browser lMember = new Browser();
+			lMember.LogIn(lName, "secret");
+
+			lMember.Get("/FriendsList/AddFriendPage.aspx?user_id=" + lUserID);
+			Assert.Equal("Не можете да добавите себе си.", Label(lMember.Page, "LabelSelfAddingWarning"));
+			lMember.Get("/FriendsList/AddFriendPage.aspx?user_id=" + lFriendID);
+			string lNewFriendsID = Regex.Match(lMember.Page, "<option[^>]*value=\"(\\d+)\"").Groups[1].Value;
+			lMember.Submit("DropDownListCategories", lNewFriendsID, "ButtonAddFriend");
+			Assert.Contains("window.close();", lMember.Page);
+			lMember.Get("/FriendsList/AddFriendPage.aspx?user_id=" + lFriendID);
+			lMember.Submit("DropDownListCategories", lNewFriendsID, "ButtonAddFriend");
+			Assert.Equal("Този потребител вече е ваш приятел.", Label(lMember.Page, "LabelFriendAlreadyExists"));
+
+			string lAddCategory = "/FriendsList/AddCategoryPage.aspx?finished_handler=IncludePopupFinishedHandler&popup_name=AddCategory";
+			lMember.Get(lAddCategory);
+			lMember.Submit("TextBoxCategoryName", "Работа", "ButtonAddCategoryName");
+			Assert.Contains("window.opener.__doPostBack('IncludePopupFinishedHandler', 'AddCategory')", lMember.Page);
+			lMember.Get(lAddCategory);
+			lMember.Submit("TextBoxCategoryName", "Работа", "ButtonAddCategoryName");
+			Assert.Equal("Вече има категория с това име.", Label(lMember.Page, "LabelCategoryNameAlreadyExists"));
+
+			object lCategoryID = ServiceTests.Sql("SELECT \"ID\" FROM \"Categories\" WHERE \"UserID\" = @p0 AND \"CategoryName\" = @p1", lUserID, "Работа");
+			lMember.Get("/FriendsList/RenameCategoryPage.aspx?category_id=" + lCategoryID + "&finished_handler=IncludePopupFinishedHandler&popup_name=RenameCategory");
+			lMember.Submit("TextBoxCategoryName", "Колеги", "ButtonChangeCategoryName");
+			Assert.Contains("window.close();", lMember.Page);
+			object lFriendEntryID = ServiceTests.Sql("SELECT f.\"ID\" FROM \"Friends\" f JOIN \"Categories\" c ON c.\"ID\" = f.\"CategoryID\" WHERE c.\"UserID\" = @p0", lUserID);
+			lMember.Get("/FriendsList/MoveFriendPage.aspx?friend_id=" + lFriendEntryID + "&finished_handler=IncludePopupFinishedHandler&popup_name=MoveFriend");
+			lMember.Submit("DropDownListCategories", lCategoryID.ToString(), "ButtonMoveFriend");
+			Assert.Equal(lCategoryID, ServiceTests.Sql("SELECT \"CategoryID\" FROM \"Friends\" WHERE \"ID\" = @p0", lFriendEntryID));
+
+			// The list shows what the popups did once a popup reports that it finished.
+			lMember.Get("/FriendsList/EditFriendsListPage.aspx");
+			ServiceTests.Sql("INSERT INTO \"Categories\" (\"UserID\", \"CategoryName\") VALUES (@p0, @p1)", lUserID, "Семейство");
+			lMember.Submit("__EVENTTARGET", "IncludePopupFinishedHandler", "__EVENTARGUMENT", "AddCategory");
+			Assert.Contains("Семейство", lMember.Page);
+			Assert.Matches("Колеги(?:(?!<h3>).)*" + lFriendName, lMember.Page.Replace("\n", " "));
+			Assert.DoesNotMatch("<h3>Нови контакти\\s*<a", lMember.Page);
+			Assert.Matches("<h3>Колеги\\s*<a", lMember.Page);
+
+			lMember.Submit("__EVENTTARGET", PostBackTarget(lMember.Page, "LinkButtonDeleteFriend"), "__EVENTARGUMENT", "");
+			Assert.DoesNotContain(lFriendName, lMember.Page);
+			lMember.Submit("__EVENTTARGET", PostBackTarget(lMember.Page, "LinkButtonDeleteCategory"), "__EVENTARGUMENT", "");
+			Assert.DoesNotContain("Колеги", lMember.Page);
+
+			lMember.Get("/FriendsList/FriendsListPage.aspx");
+			Assert.Contains("Нови контакти", lMember.Page);
+
+			// Renaming another member's category: the service refuses the session, and the site
+			// sends the browser to the login page.
+			object lOthersCategoryID = ServiceTests.Sql("SELECT \"ID\" FROM \"Categories\" WHERE \"UserID\" = @p0", lOtherID);
+			lMember.Get("/FriendsList/RenameCategoryPage.aspx?category_id=" + lOthersCategoryID);
+			lMember.Submit("TextBoxCategoryName", "Чужда", "ButtonChangeCategoryName");
+			Assert.EndsWith("/LoginPage.aspx", lMember.Url.AbsolutePath);
+		}
+
+		[Fact]
+		public void W8_DialogSendsMessagesAndTheUnreadCountClears()
+		{
+			string lName, lFriendName;
+			int lUserID = ServiceTests.NewMember(out lName);
+			int lFriendID = ServiceTests.NewMember(out lFriendName);
+			Browser lMember = new Browser(), lFriend = new Browser();
+			lMember.LogIn(lName, "secret");
+			lFriend.LogIn(lFriendName, "secret");
+
+			lMember.Get("/Messages/DialogPage.aspx?user_id=" + lFriendID + "&user_name=" + lFriendName);
+			Assert.Contains("<title>Разговор с " + lFriendName + "</title>", lMember.Page);
+			Assert.Contains("src=\"MessagesDisplayPage.aspx?user_id=" + lFriendID + "\"", lMember.Page);
+			Assert.Contains("src=\"MessageInputPage.aspx?user_id=" + lFriendID + "\"", lMember.Page);
+
+			lMember.Get("/Messages/MessageInputPage.aspx?user_id=" + lFriendID);
+			Assert.DoesNotContain("refreshDisplay();", lMember.Page);
+			lMember.Submit("TextBoxDialog", "Здравей!\nКак си?", "ButtonSend");
+			Assert.Contains("refreshDisplay();", lMember.Page);
+			lMember.Get("/Messages/MessagesDisplayPage.aspx?user_id=" + lFriendID);
+			Assert.Contains("Здравей!<br>Как си?", lMember.Page);
+
+			// The sender is a new friend of the recipient, with one unread message until it is read.
+			lFriend.Get("/FriendsList/FriendsListPage.aspx");
+			Assert.Matches("Нови контакти(?:(?!<h3>).)*" + lName + "(?:(?!</li>).)*\\(1 нови съобщения\\)", lFriend.Page.Replace("\n", " "));
+			lFriend.Get("/Messages/MessagesDisplayPage.aspx?user_id=" + lUserID);
+			lFriend.Submit("HtmlInputHiddenScrollYPosition", "120");
+			Assert.Contains("window.scrollTo(0, 120);", lFriend.Page);
+			lFriend.Get("/FriendsList/FriendsListPage.aspx");
+			Assert.DoesNotContain("нови съобщения", lFriend.Page);
+
+			lFriend.Get("/Messages/MessageInputPage.aspx?user_id=" + lUserID);
+			lFriend.Submit("TextBoxDialog", "Добре съм.", "ButtonSend");
+			lMember.Get("/Messages/MessagesDisplayPage.aspx?user_id=" + lFriendID);
+			Assert.Contains("Добре съм.", lMember.Page);
+		}
 	}
 }
