@@ -84,6 +84,14 @@ namespace DatingSite.Tests
 			return aTarget.GetType().GetMethod(aName, ALL).Invoke(aTarget, aArguments);
 		}
 
+		/// <summary>
+		/// The picture a UserProfileForm shows, once it has loaded.
+		/// </summary>
+		private static System.Drawing.Image Picture(Form aProfile)
+		{
+			return ((PictureBox)Get(aProfile, "PictureBoxUserImage")).Image;
+		}
+
 		private static void WaitFor(Func<bool> aCondition)
 		{
 			DateTime lUntil = DateTime.Now.AddSeconds(20);
@@ -194,8 +202,7 @@ namespace DatingSite.Tests
 			Assert.Single(Core.service.GetFriendsInCategory(Core.UserID, lCategoryID, Core.SessionID).Friends);
 
 			// Without a picture of their own, get_picture.aspx sends the no-picture file (120 x 150).
-			mDialogHandler = f => f is UserProfileForm && ((PictureBox)Get(f, "PictureBoxUserImage")).Image != null
-				&& ((PictureBox)Get(f, "PictureBoxUserImage")).Image.Height > ((PictureBox)Get(f, "PictureBoxUserImage")).Image.Width;
+			mDialogHandler = f => f is UserProfileForm && Picture(f) != null && Picture(f).Height > Picture(f).Width;
 			lMain.TreeViewFriends.SelectedNode = Node(lFriends.Nodes, lOtherName);
 			Call(lMain, "FriendsShowProfile_Click", null, EventArgs.Empty);
 			Assert.IsType<UserProfileForm>(mDialogs.Single());
@@ -291,8 +298,7 @@ namespace DatingSite.Tests
 			WaitFor(() => Node(lMain.TreeViewFriends.Nodes[0].Nodes, lOtherName) != null);
 
 			// The uploaded 200 x 100 picture, shrunk to the form's width.
-			mDialogHandler = f => f is UserProfileForm && ((PictureBox)Get(f, "PictureBoxUserImage")).Image != null
-				&& ((PictureBox)Get(f, "PictureBoxUserImage")).Image.Width == 2 * ((PictureBox)Get(f, "PictureBoxUserImage")).Image.Height;
+			mDialogHandler = f => f is UserProfileForm && Picture(f) != null && Picture(f).Width == 2 * Picture(f).Height;
 			Call(lSearch, "ShowProfile_Click", null, EventArgs.Empty);
 			Assert.IsType<UserProfileForm>(mDialogs.Single());
 			lSearch.Close();

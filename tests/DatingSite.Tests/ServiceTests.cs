@@ -76,11 +76,20 @@ namespace DatingSite.Tests
 			}
 		}
 
+		/// <summary>
+		/// An admin account with the password "admin"; the schema ships none.
+		/// </summary>
+		internal static int NewAdmin(out string aUserName)
+		{
+			aUserName = NewName();
+			return (int)Sql("INSERT INTO \"AdminCredentials\" (\"UserName\", \"Md5Password\") VALUES (@p0, @p1) RETURNING \"ID\"",
+				aUserName, Utils.GetMd5Hash("admin"));
+		}
+
 		private string AdminSession(out int aAdminID)
 		{
-			string lName = NewName();
-			aAdminID = (int)Sql("INSERT INTO \"AdminCredentials\" (\"UserName\", \"Md5Password\") VALUES (@p0, @p1) RETURNING \"ID\"",
-				lName, Utils.GetMd5Hash("admin"));
+			string lName;
+			aAdminID = NewAdmin(out lName);
 			AuthenticateUserResult lResult = LogIn(lName, "admin");
 			Assert.True(lResult.IsAdmin);
 			return lResult.SessionID;

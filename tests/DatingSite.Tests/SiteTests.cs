@@ -16,6 +16,11 @@ namespace DatingSite.Tests
 	/// </summary>
 	public class Browser
 	{
+		/// <summary>
+		/// A postback link with an empty argument, its target captured; its text follows.
+		/// </summary>
+		private const string POSTBACK_LINK = "__doPostBack\\((?:&#39;|')([^&']*)(?:&#39;|'),(?:&#39;|')(?:&#39;|')\\)\"[^>]*>";
+
 		private readonly CookieContainer mCookies = new CookieContainer();
 		public string Page;
 		public Uri Url = new Uri("http://127.0.0.1:8080/");
@@ -87,7 +92,7 @@ namespace DatingSite.Tests
 		{
 			foreach (Match lRow in Regex.Matches(Page, "<tr[^>]*>(?:(?!</tr>).)*</tr>", RegexOptions.Singleline))
 			{
-				Match lLink = Regex.Match(lRow.Value, "__doPostBack\\((?:&#39;|')([^&']*)(?:&#39;|'),(?:&#39;|')(?:&#39;|')\\)\"[^>]*>" + Regex.Escape(aLinkText) + "<");
+				Match lLink = Regex.Match(lRow.Value, POSTBACK_LINK + Regex.Escape(aLinkText) + "<");
 				if (lRow.Value.Contains(">" + aRowText + "<") && lLink.Success)
 					return Submit("__EVENTTARGET", lLink.Groups[1].Value, "__EVENTARGUMENT", "");
 			}
@@ -100,7 +105,7 @@ namespace DatingSite.Tests
 		/// </summary>
 		public string PostBack(string aLinkText)
 		{
-			Match lLink = Regex.Match(Page, "__doPostBack\\((?:&#39;|')([^&']*)(?:&#39;|'),(?:&#39;|')(?:&#39;|')\\)\"[^>]*>" + Regex.Escape(aLinkText) + "<");
+			Match lLink = Regex.Match(Page, POSTBACK_LINK + Regex.Escape(aLinkText) + "<");
 			Assert.True(lLink.Success, "no link " + aLinkText);
 			return Submit("__EVENTTARGET", lLink.Groups[1].Value, "__EVENTARGUMENT", "");
 		}
@@ -126,16 +131,11 @@ namespace DatingSite.Tests
 			return Page;
 		}
 
-		public static string Md5(string aPassword)
-		{
-			return Utils.GetMd5Hash(aPassword);
-		}
-
 		public void LogIn(string aUserName, string aPassword)
 		{
 			if (!Url.AbsolutePath.EndsWith("LoginPage.aspx"))
 				Get("/LoginPage.aspx");
-			Submit("TextBoxUserName", aUserName, "HtmlInputHiddenPasswordMD5", Md5(aPassword), "ButtonSubmit");
+			Submit("TextBoxUserName", aUserName, "HtmlInputHiddenPasswordMD5", Utils.GetMd5Hash(aPassword), "ButtonSubmit");
 		}
 	}
 
@@ -183,8 +183,8 @@ namespace DatingSite.Tests
 			lMember.Get("/FriendsList/FriendsListPage.aspx");
 			Assert.EndsWith("/LoginPage.aspx", lMember.Url.AbsolutePath);
 
-			string lAdminName = ServiceTests.NewName();
-			ServiceTests.Sql("INSERT INTO \"AdminCredentials\" (\"UserName\", \"Md5Password\") VALUES (@p0, @p1)", lAdminName, Browser.Md5("admin"));
+			string lAdminName;
+			ServiceTests.NewAdmin(out lAdminName);
 			Browser lAdmin = new Browser();
 			lAdmin.LogIn(lAdminName, "admin");
 			Assert.Equal("/Admin/AdminDefaultPage.aspx", lAdmin.Url.AbsolutePath);
@@ -288,11 +288,11 @@ namespace DatingSite.Tests
 			Assert.Equal("Този e-mail вече е регистриран.", Label(lMember.Page, "IncludeUserProfile_LabelEmailAlreadyExists"));
 
 			lMember.Get("/Profile/ChangePasswordPage.aspx");
-			string[] lChange = { "HtmlInputHiddenOldPass", Browser.Md5("wrong"), "HtmlInputHiddenNewPass", Browser.Md5("new"),
-				"HtmlInputHiddenNewPassConfirm", Browser.Md5("new"), "ButtonChangePassword" };
+			string[] lChange = { "HtmlInputHiddenOldPass", Utils.GetMd5Hash("wrong"), "HtmlInputHiddenNewPass", Utils.GetMd5Hash("new"),
+				"HtmlInputHiddenNewPassConfirm", Utils.GetMd5Hash("new"), "ButtonChangePassword" };
 			lMember.Submit(lChange);
 			Assert.Equal("Грешна парола.", Label(lMember.Page, "LabelWrongPassword"));
-			lChange[1] = Browser.Md5("secret");
+			lChange[1] = Utils.GetMd5Hash("secret");
 			lMember.Submit(lChange);
 			Assert.Contains("window.close();", lMember.Page);
 			Browser lAgain = new Browser();
@@ -324,7 +324,7 @@ namespace DatingSite.Tests
 			int lOtherID = ServiceTests.NewMember(out lOtherName, "Бургас", "F");
 			DatingSiteWebService lService = new DatingSiteWebService();
 			byte[] lPicture = Jpeg(40, 40);
-			lService.UploadUserPicture(lOtherID, lPicture, lService.AuthenticateUser(lOtherName, Browser.Md5("secret")).SessionID);
+			lService.UploadUserPicture(lOtherID, lPicture, lService.AuthenticateUser(lOtherName, Utils.GetMd5Hash("secret")).SessionID);
 			Browser lMember = new Browser();
 			lMember.LogIn(lName, "secret");
 
@@ -381,9 +381,9 @@ namespace DatingSite.Tests
 			ServiceTests.Sql("UPDATE \"Users\" SET \"UserName\" = CASE WHEN \"ID\" = @p0 THEN @p1 ELSE @p2 END WHERE \"ID\" IN (@p0, @p3)",
 				lFirstID, lFirst, lSecond, lSecondID);
 			DatingSiteWebService lService = new DatingSiteWebService();
-			lService.SendMessage(lFirstID, lSecondID, "Среща в седем?", lService.AuthenticateUser(lFirst, Browser.Md5("secret")).SessionID);
-			string lAdminName = ServiceTests.NewName();
-			ServiceTests.Sql("INSERT INTO \"AdminCredentials\" (\"UserName\", \"Md5Password\") VALUES (@p0, @p1)", lAdminName, Browser.Md5("admin"));
+			lService.SendMessage(lFirstID, lSecondID, "Среща в седем?", lService.AuthenticateUser(lFirst, Utils.GetMd5Hash("secret")).SessionID);
+			string lAdminName;
+			ServiceTests.NewAdmin(out lAdminName);
 			Browser lAdmin = new Browser();
 			lAdmin.LogIn(lAdminName, "admin");
 
