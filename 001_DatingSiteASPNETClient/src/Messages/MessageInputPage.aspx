@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="DatingSiteASPNETClient.Messages.MessageInputPage" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="DatingSiteASPNETClient.Messages.MessageInputPage" ValidateRequest="false" %>
 <%@ Register TagPrefix="ds" TagName="Head" Src="~/Includes/HeadControl.ascx" %>
 <!DOCTYPE html>
 <html>
