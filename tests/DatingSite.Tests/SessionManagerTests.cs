@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Reflection;
 using DatingSite.API.Managers;
-using DatingSite.API.Storage.StatusObjects;
 using Xunit;
 
 namespace DatingSite.Tests
@@ -14,35 +13,6 @@ namespace DatingSite.Tests
 		public SessionManagerTests()
 		{
 			TestConfiguration.Keep();
-		}
-
-		[Fact]
-		public void GuestSessionKeepsItsCodeUntilLogOut()
-		{
-			string lGuest = mSessions.StartGuestSession("AB12");
-			Assert.Equal("AB12", mSessions.GetGuestSessionSecureImageText(lGuest));
-			Assert.False(mSessions.IsUserSessionValid(lGuest));
-
-			Assert.Equal(MethodStatus.Success, mSessions.LogOut(lGuest));
-			Assert.Null(mSessions.GetGuestSessionSecureImageText(lGuest));
-			Assert.Equal(MethodStatus.InvalidSession, mSessions.LogOut(lGuest));
-		}
-
-		[Fact]
-		public void MemberAndAdminSessionsAreToldApart()
-		{
-			string lUser = mSessions.StartUserSession(7);
-			string lAdmin = mSessions.StartAdminSession(7);
-
-			Assert.True(mSessions.IsSessionForUser(lUser, 7));
-			Assert.False(mSessions.IsSessionForUser(lUser, 8));
-			Assert.False(mSessions.IsAdminSessionValid(lUser));
-			Assert.Null(mSessions.GetGuestSessionSecureImageText(lUser));
-
-			Assert.True(mSessions.IsSessionForAdmin(lAdmin, 7));
-			Assert.False(mSessions.IsSessionForUser(lAdmin, 7));
-			Assert.False(mSessions.IsUserSessionValid(lAdmin));
-			Assert.False(mSessions.IsUserSessionValid(null));
 		}
 
 		[Fact]

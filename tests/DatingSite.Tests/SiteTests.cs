@@ -158,7 +158,7 @@ namespace DatingSite.Tests
 			string lName;
 			ServiceTests.NewMember(out lName);
 			string lPage = new Browser().Get("/Default.aspx");
-			Assert.Equal(new DatingSiteWebService().GetUsersCount().Count.ToString(), Label(lPage, "LabelUsersCount"));
+			Assert.Equal(ServiceTests.Sql("SELECT count(*) FROM \"Users\"").ToString(), Label(lPage, "LabelUsersCount"));
 		}
 
 		[Fact]
@@ -175,6 +175,10 @@ namespace DatingSite.Tests
 			Assert.Equal("Грешно потребителско име или парола.", Label(lMember.Page, "LabelInvalidCredentials"));
 			lMember.LogIn(lName, "secret");
 			Assert.Equal("/Search/UsersSearchPage.aspx", lMember.Url.AbsolutePath);
+			// The style sheet and the script reach a logged-in member too.
+			foreach (string lFile in new[] { "styles/site.css", "scripts/site.js" })
+				Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_DatingSiteASPNETClient/src", lFile)),
+					lMember.Get("/" + lFile));
 
 			lMember.Get("/Admin/AdminDefaultPage.aspx");
 			Assert.EndsWith("/LoginPage.aspx", lMember.Url.AbsolutePath);
@@ -194,7 +198,7 @@ namespace DatingSite.Tests
 		/// Reads the secure image's digits with tesseract (apt tesseract-ocr), as a person reads them;
 		/// a misread digit only costs another try.
 		/// </summary>
-		private static string ReadCode(byte[] aPng)
+		internal static string ReadCode(byte[] aPng)
 		{
 			string lFile = Path.GetTempFileName();
 			File.WriteAllBytes(lFile, aPng);
@@ -487,10 +491,10 @@ namespace DatingSite.Tests
 
 			lMember.Get("/Messages/MessageInputPage.aspx?user_id=" + lFriendID);
 			Assert.DoesNotContain("refreshDisplay();", lMember.Page);
-			lMember.Submit("TextBoxDialog", "Здравей!\nКак си?", "ButtonSend");
+			lMember.Submit("TextBoxDialog", "Здравей!\nКак си? a<b", "ButtonSend");
 			Assert.Contains("refreshDisplay();", lMember.Page);
 			lMember.Get("/Messages/MessagesDisplayPage.aspx?user_id=" + lFriendID);
-			Assert.Contains("Здравей!<br>Как си?", lMember.Page);
+			Assert.Contains("Здравей!<br>Как си? a&lt;b", lMember.Page);
 
 			// The sender is a new friend of the recipient, with one unread message until it is read.
 			lFriend.Get("/FriendsList/FriendsListPage.aspx");

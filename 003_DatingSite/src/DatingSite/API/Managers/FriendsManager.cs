@@ -56,9 +56,6 @@ namespace DatingSite.API.Managers
 				if (SessionManager.Instance.IsSessionForUser(aSessionID, lCategory.UserID) == false)
 					return MethodStatus.InvalidSession;
 
-				if (lCategory.IsNewFriendsCategory)
-					return MethodStatus.InvalidParameters;
-
 				if (CategoriesDAL.DeleteCategory(aCategoryID, null) != 1)
 					return MethodStatus.OperationNotPerformed;
 
@@ -181,7 +178,7 @@ namespace DatingSite.API.Managers
 					return new AddFriendResult(AddFriendStatus.InvalidSession);
 
 				UserDTO lFriendUser = UsersDAL.SelectUser(aFriendUserID);
-				if ((lFriendUser.ID == 0) || (lFriendUser.ID == lUserID))
+				if (lFriendUser.ID == 0)
 					return new AddFriendResult(AddFriendStatus.InvalidParameters);
 
 				if (FriendsDAL.CheckFriendExist(lUserID, aFriendUserID))
