@@ -281,7 +281,7 @@ namespace DatingSite.Tests
 		private static Proxy.RegisterUserStatus Register(string aUserName, string aEmail, bool aRightCode)
 		{
 			Proxy.DatingSiteWebService lService = new Proxy.DatingSiteWebService();
-			lService.Url = "http://127.0.0.1:8081/DatingSiteWebService.asmx";
+			lService.Url = System.Configuration.ConfigurationManager.AppSettings["path"] + System.Configuration.ConfigurationManager.AppSettings["serviceName"];
 			Proxy.RegisterUserStatus lStatus = Proxy.RegisterUserStatus.WrongSecureImageText;
 			for (int i = 0; i < 8 && lStatus == Proxy.RegisterUserStatus.WrongSecureImageText; i++)
 			{
