@@ -65,16 +65,35 @@ namespace DatingSite.Tests
 			return mService.AuthenticateUser(aUserName, Utils.GetMd5Hash(aPassword));
 		}
 
+		private const string DATABASE = "Host=127.0.0.1;Database=datingsite;Username=datingsite;Password=datingsite;Pooling=false";
+
+		private static NpgsqlCommand Command(NpgsqlConnection aConnection, string aSql, object[] aValues)
+		{
+			NpgsqlCommand lCommand = new NpgsqlCommand(aSql, aConnection);
+			for (int i = 0; i < aValues.Length; i++)
+				lCommand.Parameters.AddWithValue("p" + i, aValues[i]);
+			return lCommand;
+		}
+
 		internal static object Sql(string aSql, params object[] aValues)
 		{
-			using (NpgsqlConnection lConnection = new NpgsqlConnection("Host=127.0.0.1;Database=datingsite;Username=datingsite;Password=datingsite"))
+			using (NpgsqlConnection lConnection = new NpgsqlConnection(DATABASE))
 			{
 				lConnection.Open();
-				NpgsqlCommand lCommand = new NpgsqlCommand(aSql, lConnection);
-				for (int i = 0; i < aValues.Length; i++)
-					lCommand.Parameters.AddWithValue("p" + i, aValues[i]);
-				return lCommand.ExecuteScalar();
+				return Command(lConnection, aSql, aValues).ExecuteScalar();
 			}
+		}
+
+		/// <summary>
+		/// Locks the rows of aTable whose IDs are given until the connection is closed: the
+		/// service's calls that change them wait.
+		/// </summary>
+		internal static NpgsqlConnection Lock(string aTable, params int[] aIDs)
+		{
+			NpgsqlConnection lConnection = new NpgsqlConnection(DATABASE);
+			lConnection.Open();
+			Command(lConnection, "BEGIN; SELECT 1 FROM \"" + aTable + "\" WHERE \"ID\" = ANY(@p0) FOR UPDATE", new object[] { aIDs }).ExecuteNonQuery();
+			return lConnection;
 		}
 
 		/// <summary>
@@ -172,6 +191,10 @@ namespace DatingSite.Tests
 			Assert.Equal(lUserID, mService.SearchUsers(0, 10, lTown, "", 35, 45, lSession).Users.Single().ID);
 			Assert.Equal(3, mService.GetSearchUsersCount(lTown, "", 0, 0, lSession).Count);
 			Assert.Equal(2, mService.GetSearchUsersCount(lTown, "M", 0, 0, lSession).Count);
+			// An admin pages through search results too, so gets their count.
+			int lAdminID;
+			string lAdminSession = AdminSession(out lAdminID);
+			Assert.Equal(3, mService.GetSearchUsersCount(lTown, "", 0, 0, lAdminSession).Count);
 			Assert.Equal(MethodStatus.InvalidSession, mService.SearchUsers(0, 2, lTown, "", 0, 0, "none").Status);
 			Assert.Equal(Convert.ToInt32(Sql("SELECT count(*) FROM \"Users\"")), mService.GetUsersCount().Count);
 		}

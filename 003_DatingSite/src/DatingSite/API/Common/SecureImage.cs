@@ -64,8 +64,8 @@ namespace DatingSite.API.Common
 			Rectangle rcBounds;
 			SizeF sizeTextExtent;
 			float fFontSize;
-			StringFormat stringFormat;
-			GraphicsPath pathPath;
+			StringFormat stringFormat = null;
+			GraphicsPath pathPath = null;
 			float distortion;
 			Random rndRand;
 			PointF[] ptfPoint;
@@ -94,6 +94,8 @@ namespace DatingSite.API.Common
 				do 
 				{
 					fFontSize -= 1;	//shrink one each pass
+					if (fntImageFont != null)
+						fntImageFont.Dispose();
 					fntImageFont = new Font(IMAGE_FONT, fFontSize, FontStyle.Bold);
 					sizeTextExtent = grGraphics.MeasureString(aCode, fntImageFont);
 				}
@@ -119,6 +121,7 @@ namespace DatingSite.API.Common
 				pathPath.Warp(ptfPoint, rcBounds);
 
 				// fill it
+				brushHatchBrush.Dispose();
 				brushHatchBrush = new HatchBrush(HatchStyle.LargeConfetti, Color.LightGray, Color.DarkGray);
 				grGraphics.FillPath(brushHatchBrush, pathPath);
 
@@ -154,6 +157,12 @@ namespace DatingSite.API.Common
 
 				if (brushHatchBrush != null)
 					brushHatchBrush.Dispose();
+
+				if (pathPath != null)
+					pathPath.Dispose();
+
+				if (stringFormat != null)
+					stringFormat.Dispose();
 
 				if (grGraphics != null)
 					grGraphics.Dispose();

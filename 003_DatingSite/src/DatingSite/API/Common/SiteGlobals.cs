@@ -191,7 +191,7 @@ namespace DatingSite.API.Common
 			}
 			catch
 			{
-				return Convert.ToByte(-1);
+				return unchecked((byte)-1);
 			}
 		}
 

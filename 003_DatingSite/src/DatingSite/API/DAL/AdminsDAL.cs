@@ -55,7 +55,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if (aTransaction == null)
+				if ((aTransaction == null) && (unsecureCmd != null))
 				{
 					unsecureCmd.Connection.Close();		
 				}
@@ -87,7 +87,8 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				unsecureCmd.Connection.Close();					
+				if (unsecureCmd != null)
+					unsecureCmd.Connection.Close();
 			}
 		}
 
@@ -120,7 +121,8 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				unsecureCmd.Connection.Close();	
+				if (unsecureCmd != null)
+					unsecureCmd.Connection.Close();
 			}	
 		}
 

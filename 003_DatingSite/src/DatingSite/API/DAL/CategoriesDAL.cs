@@ -58,7 +58,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if (aTransaction == null)
+				if ((aTransaction == null) && (unsecureCmd != null))
 				{
 					unsecureCmd.Connection.Close();							
 				}
@@ -81,7 +81,7 @@ namespace DatingSite.API.DAL
 				unsecureCmd = BaseDAL.GetSqlCommand("spU_ChangeCategoryName", aTransaction);
 
 				unsecureCmd.Parameters.Add("@ID", SqlDbType.Int).Value = aID;
-				unsecureCmd.Parameters.Add("@CategoryName", SqlDbType.VarChar, 50).Value = aCategoryName;
+				unsecureCmd.Parameters.Add("@CategoryName", SqlDbType.NVarChar, 50).Value = aCategoryName;
 
 				unsecureCmd.Parameters.Add("@RowCount", SqlDbType.Int).Direction = ParameterDirection.ReturnValue;
 
@@ -95,7 +95,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if (aTransaction == null)
+				if ((aTransaction == null) && (unsecureCmd != null))
 				{
 					unsecureCmd.Connection.Close();		
 				}
@@ -129,7 +129,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if (aTransaction == null)
+				if ((aTransaction == null) && (unsecureCmd != null))
 				{
 					unsecureCmd.Connection.Close();		
 				}
@@ -194,7 +194,8 @@ namespace DatingSite.API.DAL
 			{
 				if(reader != null)
 					reader.Close();
-				unsecureCmd.Connection.Close();							
+				if (unsecureCmd != null)
+					unsecureCmd.Connection.Close();
 			}
 		}
 
@@ -234,7 +235,8 @@ namespace DatingSite.API.DAL
 			{
 				if(reader != null)
 					reader.Close();
-				unsecureCmd.Connection.Close();							
+				if (unsecureCmd != null)
+					unsecureCmd.Connection.Close();
 			}
 		}
 
@@ -271,7 +273,8 @@ namespace DatingSite.API.DAL
 			{
 				if(reader != null)
 					reader.Close();
-				unsecureCmd.Connection.Close();							
+				if (unsecureCmd != null)
+					unsecureCmd.Connection.Close();
 			}
 		}
 
@@ -300,7 +303,8 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				unsecureCmd.Connection.Close();		
+				if (unsecureCmd != null)
+					unsecureCmd.Connection.Close();
 			}
 		}
 
@@ -319,7 +323,7 @@ namespace DatingSite.API.DAL
 				unsecureCmd = BaseDAL.GetSqlCommand("spS_CheckCategoryNameExist");
 
 				unsecureCmd.Parameters.Add("@UserID", SqlDbType.Int).Value = aUserID;
-				unsecureCmd.Parameters.Add("@CategoryName", SqlDbType.VarChar, 50).Value = aCategoryName;
+				unsecureCmd.Parameters.Add("@CategoryName", SqlDbType.NVarChar, 50).Value = aCategoryName;
 				unsecureCmd.Parameters.Add("@CategoryNameExist", SqlDbType.Int).Direction = ParameterDirection.ReturnValue;
 
 				unsecureCmd.ExecuteNonQuery();
@@ -340,7 +344,8 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				unsecureCmd.Connection.Close();			
+				if (unsecureCmd != null)
+					unsecureCmd.Connection.Close();
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace DatingSite.API.DAL
 			{
 				// With a transaction the connection belongs to the caller, so it stays open for
 				// later steps; without one this call owns it and closes it.
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -76,7 +76,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -104,7 +104,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -130,7 +130,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -194,7 +194,8 @@ namespace DatingSite.API.DAL
 					lReader.Close();
 				// No transaction is accepted here, so the connection is always this call's to
 				// close.
-				lCommand.Connection.Close();
+				if(lCommand != null)
+					lCommand.Connection.Close();
 			}
 		}
 
@@ -231,7 +232,8 @@ namespace DatingSite.API.DAL
 			{
 				if (lReader != null)
 					lReader.Close();
-				lCommand.Connection.Close();
+				if(lCommand != null)
+					lCommand.Connection.Close();
 			}
 		}
 
@@ -266,7 +268,8 @@ namespace DatingSite.API.DAL
 			{
 				if (lReader != null)
 					lReader.Close();
-				lCommand.Connection.Close();
+				if(lCommand != null)
+					lCommand.Connection.Close();
 			}
 		}
 
@@ -298,7 +301,8 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				lCommand.Connection.Close();
+				if(lCommand != null)
+					lCommand.Connection.Close();
 			}
 		}
 	}

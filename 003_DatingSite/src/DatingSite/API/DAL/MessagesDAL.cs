@@ -60,7 +60,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -90,7 +90,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -123,7 +123,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -199,7 +199,7 @@ namespace DatingSite.API.DAL
 				if (lReader != null)
 					lReader.Close();
 
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -240,7 +240,7 @@ namespace DatingSite.API.DAL
 				if (lReader != null)
 					lReader.Close();
 
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -271,7 +271,8 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				lCommand.Connection.Close();
+				if(lCommand != null)
+					lCommand.Connection.Close();
 			}
 		}
 
@@ -313,7 +314,8 @@ namespace DatingSite.API.DAL
 			{
 				if(lReader != null)
 					lReader.Close();
-				lCommand.Connection.Close();
+				if(lCommand != null)
+					lCommand.Connection.Close();
 			}
 		}
 	}

@@ -48,7 +48,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -71,7 +71,7 @@ namespace DatingSite.API.DAL
 			}
 			finally
 			{
-				if(aTransaction == null)
+				if((aTransaction == null) && (lCommand != null))
 					lCommand.Connection.Close();
 			}
 		}
@@ -124,8 +124,7 @@ namespace DatingSite.API.DAL
 				if (lReader != null)
 					lReader.Close();
 
-				// The null check covers a failure before the command exists; other methods here
-				// would throw a null reference from finally in that case.
+				// The null check covers a failure before the command exists.
 				if(lCommand != null)
 					lCommand.Connection.Close();
 			}

@@ -72,7 +72,7 @@ namespace DatingSite.API.DAL
 	        }
 	        finally
 	        {
-                if (aTransaction == null)
+                if ((aTransaction == null) && (command != null))
                 {
                     command.Connection.Close();
                 }
@@ -125,7 +125,7 @@ namespace DatingSite.API.DAL
 	        }
             finally
             {
-                if (aTransaction == null)
+                if ((aTransaction == null) && (command != null))
                 {
                     command.Connection.Close();
                 }
@@ -168,7 +168,7 @@ namespace DatingSite.API.DAL
 	        }
             finally
             {
-                if (aTransaction == null)
+                if ((aTransaction == null) && (command != null))
                 {
                     command.Connection.Close();
                 }
@@ -205,7 +205,7 @@ namespace DatingSite.API.DAL
 	        }
             finally
             {
-                if (aTransaction == null)
+                if ((aTransaction == null) && (command != null))
                 {
                     command.Connection.Close();
                 }
@@ -242,7 +242,7 @@ namespace DatingSite.API.DAL
 	        }
             finally
             {
-                if (aTransaction == null)
+                if ((aTransaction == null) && (command != null))
                 {
                     command.Connection.Close();
                 }
@@ -277,7 +277,7 @@ namespace DatingSite.API.DAL
 	        }
             finally
             {
-                if (aTransaction == null)
+                if ((aTransaction == null) && (command != null))
                 {
                     command.Connection.Close();
                 }
@@ -389,7 +389,8 @@ namespace DatingSite.API.DAL
 			        reader.Close();
 		        }
 		        
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
 
@@ -449,7 +450,8 @@ namespace DatingSite.API.DAL
                     reader.Close();
                 }
 
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
 
@@ -489,7 +491,8 @@ namespace DatingSite.API.DAL
 	        }
 	        finally
 	        {
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
 
@@ -518,7 +521,8 @@ namespace DatingSite.API.DAL
 	        }
 	        finally
 	        {
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
 
@@ -552,7 +556,8 @@ namespace DatingSite.API.DAL
 	        }
 	        finally
 	        {
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
 
@@ -596,7 +601,8 @@ namespace DatingSite.API.DAL
 	        }
 	        finally
 	        {
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
 
@@ -638,7 +644,8 @@ namespace DatingSite.API.DAL
 	        }
 	        finally
 	        {
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
 
@@ -664,7 +671,8 @@ namespace DatingSite.API.DAL
 	        }
 	        finally
 	        {
-		        command.Connection.Close();
+		        if (command != null)
+			        command.Connection.Close();
 	        }
         }
     }

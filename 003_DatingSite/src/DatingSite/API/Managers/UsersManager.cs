@@ -120,6 +120,7 @@ namespace DatingSite.API.Managers
 			System.IO.TextReader lTextReader = new System.IO.StreamReader(lFileStream, Encoding.ASCII);
 
 			StringBuilder lSB = new StringBuilder(lTextReader.ReadToEnd());
+			lTextReader.Close();
 
 			lSB.Replace("{user_name}", aUserProfile.UserName);
 			lSB.Replace("{password}", aGeneratedPassword);
@@ -364,8 +365,9 @@ namespace DatingSite.API.Managers
 			{
 				// Proverka na sesia-ta
 				bool lIsSessionValid = SessionManager.Instance.IsUserSessionValid(aSessionID);
+				bool lIsAdminSessionValid = SessionManager.Instance.IsAdminSessionValid(aSessionID);
 
-				if (lIsSessionValid == false)
+				if ((lIsSessionValid == false) && (lIsAdminSessionValid == false))
 					return new GetSearchUsersCountResult(MethodStatus.InvalidSession);
 
 				int lUsersCount = UsersDAL.GetSearchUsersCount(BaseDAL.GetNulableString(aTown), 
@@ -491,7 +493,7 @@ namespace DatingSite.API.Managers
 			byte[] lRandomBytes = new byte[4];
 			aRandomizer.GetBytes(lRandomBytes);
 			uint lRandomValue = BitConverter.ToUInt32(lRandomBytes, 0);
-			return aMinValue + (int)(lRandomValue % (uint)(aMaxValue - aMinValue));
+			return aMinValue + (int)(lRandomValue % (uint)(aMaxValue - aMinValue + 1));
 		}
 	}
 }

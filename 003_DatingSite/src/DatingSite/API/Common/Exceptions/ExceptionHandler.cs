@@ -94,7 +94,8 @@ namespace DatingSite.API.Common.Exceptions
 			}
 			finally
 			{
-				logConnection.Close();
+				if (logConnection != null)
+					logConnection.Close();
 			}
 		}
 
