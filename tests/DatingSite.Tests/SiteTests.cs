@@ -175,10 +175,14 @@ namespace DatingSite.Tests
 			Assert.Equal("Грешно потребителско име или парола.", Label(lMember.Page, "LabelInvalidCredentials"));
 			lMember.LogIn(lName, "secret");
 			Assert.Equal("/Search/UsersSearchPage.aspx", lMember.Url.AbsolutePath);
-			// The style sheet and the script reach a logged-in member too.
+			// The style sheet and the script, linked from the site's root, reach a logged-in member too.
+			string lPage = lMember.Page;
 			foreach (string lFile in new[] { "styles/site.css", "scripts/site.js" })
+			{
+				Assert.Contains("\"/" + lFile + "\"", lPage);
 				Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_DatingSiteASPNETClient/src", lFile)),
 					lMember.Get("/" + lFile));
+			}
 
 			lMember.Get("/Admin/AdminDefaultPage.aspx");
 			Assert.EndsWith("/LoginPage.aspx", lMember.Url.AbsolutePath);
@@ -253,13 +257,18 @@ namespace DatingSite.Tests
 			int lUserID = ServiceTests.NewMember(out lName);
 			Browser lMember = new Browser();
 			lMember.LogIn(lName, "secret");
+			lMember.Get("/Profile/ChangePasswordPage.aspx");
 			ServiceTests.Sql("DELETE FROM \"Users\" WHERE \"ID\" = @p0", lUserID);
 
 			// The member's service session outlives the member, whose last activity can no longer
-			// be written.
-			lMember.Get("/Default.aspx");
+			// be written. The posted form is logged by the names of its fields alone.
+			string lPasswordMd5 = Utils.GetMd5Hash(lName);
+			lMember.Submit("HtmlInputHiddenOldPass", lPasswordMd5, "ButtonChangePassword");
 			Assert.Contains("Действието не беше извършено.", lMember.Page);
-			Assert.Contains("OperationNotPerformedException", File.ReadAllText("/tmp/datingsite/site-errors.log"));
+			string lLog = File.ReadAllText("/tmp/datingsite/site-errors.log");
+			Assert.Contains("OperationNotPerformedException", lLog);
+			Assert.Contains("HtmlInputHiddenOldPass", lLog);
+			Assert.DoesNotContain(lPasswordMd5, lLog);
 		}
 
 		private static byte[] Jpeg(int aWidth, int aHeight)

@@ -51,9 +51,8 @@ namespace DatingSiteASPNETClient.API.Common.Exceptions {
       string innerExceptions = GetInnerExceptions(aException);
       string stacTrace = aException.StackTrace;
       string path = HttpContext.Current.Request.Path;
-      // Form and query string are written out in full, so everything the request posted ends up in
-      // the log.
-      string form = HttpContext.Current.Request.Form.ToString();
+      // Only the names of the posted fields are written: their values may hold passwords.
+      string form = String.Join("&", HttpContext.Current.Request.Form.AllKeys);
       string queryString = HttpContext.Current.Request.QueryString.ToString();
       
       StringBuilder sb = new StringBuilder();
