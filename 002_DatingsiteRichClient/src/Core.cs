@@ -126,6 +126,7 @@ namespace DatingsiteRichClient
             {
                 Application.Exit();
             }
+            logInForm.Dispose();
         }
 
         //SOAP Exception - no connection to server or server error

@@ -207,6 +207,21 @@ namespace DatingSite.Tests
 			Call(lMain, "FriendsShowProfile_Click", null, EventArgs.Empty);
 			Assert.IsType<UserProfileForm>(mDialogs.Single());
 
+			// A profile closed before its answer arrives drops the answer.
+			mDialogHandler = f => f is UserProfileForm;
+			object lVisits = ServiceTests.Sql("SELECT \"VisitorsCount\" FROM \"Users\" WHERE \"ID\" = @p0", lOtherID);
+			using (ServiceTests.Lock("Users", lOtherID))
+				Call(lMain, "FriendsShowProfile_Click", null, EventArgs.Empty);
+			WaitFor(() => !lVisits.Equals(ServiceTests.Sql("SELECT \"VisitorsCount\" FROM \"Users\" WHERE \"ID\" = @p0", lOtherID)));
+			Thread.Sleep(500);
+
+			// A picture that is not one is reported (here on the test's thread, where the message box
+			// is answered).
+			Assert.Equal(MethodStatus.Success, Core.service.UploadUserPicture(lOtherID, new byte[] { 1, 2, 3 }, lOtherSession));
+			using (UserProfileForm lProfile = new UserProfileForm(lOtherID, lOtherName))
+				Call(lProfile, "GetAsyncPicture");
+			Assert.Equal("Има проблем с извличането на снимката", mMessages.Last());
+
 			Call(lMain, "FriendsDelete_Click", null, EventArgs.Empty);
 			WaitFor(() => lFriends.Nodes.Count == 0);
 			Assert.Empty(Core.service.GetFriendsInCategory(Core.UserID, lCategoryID, Core.SessionID).Friends);
@@ -238,6 +253,25 @@ namespace DatingSite.Tests
 			Call(lMain, "CategoryDelete_Click", null, EventArgs.Empty);
 			WaitFor(() => lMain.TreeViewFriends.Nodes.Count == 1);
 			Assert.Single(Core.service.GetCategories(Core.UserID, Core.SessionID).Categories);
+
+			// The tree's menu also opens over empty space, with no category selected.
+			lMain.TreeViewFriends.SelectedNode = null;
+			Call(lMain, "CategoryDelete_Click", null, EventArgs.Empty);
+
+			// Two categories deleted before the first answer arrives: each answer removes its own.
+			foreach (string lCategory in new[] { "Първа", "Втора", "Трета" })
+				Core.service.AddCategory(Core.UserID, lCategory, Core.SessionID);
+			lMain.Close();
+			lMain = Start(lName);
+			TreeNode[] lCategories = lMain.TreeViewFriends.Nodes.Cast<TreeNode>().Where(n => !((CategoryDTO)n.Tag).IsNewFriendsCategory).ToArray();
+			using (ServiceTests.Lock("Categories", lCategories.Select(c => ((CategoryDTO)c.Tag).ID).ToArray()))
+				foreach (TreeNode lCategory in lCategories.Take(2))
+				{
+					lMain.TreeViewFriends.SelectedNode = lCategory;
+					Call(lMain, "CategoryDelete_Click", null, EventArgs.Empty);
+				}
+			WaitFor(() => lMain.TreeViewFriends.Nodes.Count == 2);
+			Assert.Contains(lCategories[2], lMain.TreeViewFriends.Nodes.Cast<TreeNode>());
 			lMain.Close();
 		}
 

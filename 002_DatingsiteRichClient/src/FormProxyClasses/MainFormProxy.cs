@@ -25,9 +25,9 @@ namespace DatingsiteRichClient.FormProxyClasses
         delegate void RenameCategoryCompleteCallback(AddCategoryStatus aStatus, TreeNode aCategoryNode, String aNewName);
         delegate void GetNewFriendsCategoryCompleteCallback(GetNewFriendsCategoryResult aResult);
         delegate void GetCategorizedFriendsCompleteCallback(GetCategorizedFriendsResult aResult);
-        delegate void MoveFriendCompleteCallback(MethodStatus aStatus, TreeNode aFriendNode, int aTreeIndex);
+        delegate void MoveFriendCompleteCallback(MethodStatus aStatus, TreeNode aFriendNode, TreeNode aCategoryNode);
         delegate void DeleteFriendCompleteCallback(MethodStatus aStatus, TreeNode aFriendNode);
-        delegate void DeleteCategoryCompleteCallback(MethodStatus aStatus, Int32 aCategoryTreeIndex);
+        delegate void DeleteCategoryCompleteCallback(MethodStatus aStatus, TreeNode aCategoryNode);
         delegate void GetNewMessagesCountCompleteCallback(GetNewMessagesCountsResult aResult);
 
         public void UpdateLastActivity(int aUserID, string aSessionID)
@@ -77,18 +77,18 @@ namespace DatingsiteRichClient.FormProxyClasses
                 Core.WebServiceException();
             }
         }
-        public void DeleteCategory(int aCategoryID, int aCategoryTreeIndex, string aSessionID)
+        public void DeleteCategory(int aCategoryID, TreeNode aCategoryNode, string aSessionID)
         {
-            mProxy.BeginDeleteCategory(aCategoryID, aSessionID, new AsyncCallback(DeleteCategoryComplete), aCategoryTreeIndex);
+            mProxy.BeginDeleteCategory(aCategoryID, aSessionID, new AsyncCallback(DeleteCategoryComplete), aCategoryNode);
         }
 
         void DeleteCategoryComplete(IAsyncResult aAsyncResult)
         {
             try
             {
-                Int32 treeIndex = (Int32)aAsyncResult.AsyncState;
+                TreeNode categoryNode = (TreeNode)aAsyncResult.AsyncState;
                 MethodStatus mResult = mProxy.EndDeleteCategory(aAsyncResult);
-                mTargetForm.Invoke(new DeleteCategoryCompleteCallback(mTargetForm.DeleteCategoryComplete), mResult, treeIndex);
+                mTargetForm.Invoke(new DeleteCategoryCompleteCallback(mTargetForm.DeleteCategoryComplete), mResult, categoryNode);
             }
             catch (WebException)
             {
@@ -140,10 +140,10 @@ namespace DatingsiteRichClient.FormProxyClasses
             }
         }
 
-        public void MoveFriend(int aUserID, int aCategoryID, string aSessionID, TreeNode aFriendNode, int aTreeIndex)
+        public void MoveFriend(int aUserID, int aCategoryID, string aSessionID, TreeNode aFriendNode, TreeNode aCategoryNode)
         {
             mProxy.BeginMoveFriend(aUserID, aCategoryID, aSessionID, new AsyncCallback(MoveFriendCallback),
-                new object[] { aFriendNode, aTreeIndex });
+                new object[] { aFriendNode, aCategoryNode });
         }
         void MoveFriendCallback(IAsyncResult aAsyncResult)
         {

@@ -44,6 +44,10 @@ namespace DatingsiteRichClient.FormProxyClasses
             {
                 Core.WebServiceException();
             }
+            catch (InvalidOperationException)
+            {
+                // The form was closed before the reply arrived.
+            }
         }
 
         public void GetConversation(int aUserID1, int aUserID2, int aMessagesCount, string aSessionID)
@@ -65,6 +69,10 @@ namespace DatingsiteRichClient.FormProxyClasses
             catch (SoapException)
             {
                 Core.WebServiceException();
+            }
+            catch (InvalidOperationException)
+            {
+                // The form was closed before the reply arrived.
             }
         }
     }

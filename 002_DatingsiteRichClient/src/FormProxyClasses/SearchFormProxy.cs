@@ -41,6 +41,10 @@ namespace DatingsiteRichClient.FormProxyClasses
             {
                 Core.WebServiceException();
             }
+            catch (InvalidOperationException)
+            {
+                // The form was closed before the reply arrived.
+            }
         }
 
         public void AddFriend(Int32 aUserID, Int32 aCategoryID, string aSessionID, int aTreeIndex)
@@ -62,6 +66,10 @@ namespace DatingsiteRichClient.FormProxyClasses
             catch (SoapException)
             {
                 Core.WebServiceException();
+            }
+            catch (InvalidOperationException)
+            {
+                // The form was closed before the reply arrived.
             }
         }
     }

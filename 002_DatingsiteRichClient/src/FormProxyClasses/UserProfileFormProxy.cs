@@ -42,6 +42,10 @@ namespace DatingsiteRichClient.FormProxyClasses
             {
                 Core.WebServiceException();
             }
+            catch (InvalidOperationException)
+            {
+                // The form was closed before the reply arrived.
+            }
         }
     }
 }

@@ -59,7 +59,7 @@ namespace DatingsiteRichClient.Forms
 
 				// fill in user name and lock it
 				TextBoxUserName.Text = aUserName;
-				TextBoxUserName.Enabled = false;
+				TextBoxUserName.ReadOnly = true;
 
 				// fill in user expiration message
 				LabelMain.Text = SESSION_EXPIRE;

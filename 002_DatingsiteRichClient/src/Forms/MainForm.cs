@@ -528,7 +528,7 @@ namespace DatingsiteRichClient.Forms {
 		}
 		/// <summary>
 		/// The node's label already shows the edited text. The tag's Name is updated only on
-		/// Success.
+		/// Success; otherwise the label goes back to it.
 		/// </summary>
 		public void RenameCategoryComplete(DatingsiteRichClient.DatingSiteService.AddCategoryStatus aStatus, TreeNode aCategoryNode, string aNewName) {
 			switch (aStatus) {
@@ -548,17 +548,22 @@ namespace DatingsiteRichClient.Forms {
 					Core.StatusInvalidSession();
 					break;
 			}
+			aCategoryNode.Text = ((DatingsiteRichClient.DatingSiteService.CategoryDTO)aCategoryNode.Tag).Name;
 		}
 
 		private void CategoryRename_Click(object sender, System.EventArgs e) {
-			TreeViewFriends.SelectedNode.BeginEdit();
+			if(TreeViewFriends.SelectedNode != null)
+				TreeViewFriends.SelectedNode.BeginEdit();
 		}
 
 		/// <summary>
-		/// The service category flagged IsNewFriendsCategory cannot be deleted.
+		/// The service category flagged IsNewFriendsCategory cannot be deleted. The tree's own menu
+		/// also opens over empty space, where the selected node may be a friend or none.
 		/// </summary>
 		private void CategoryDelete_Click(object sender, System.EventArgs e) {
 			DialogResult aDialogResult;
+			if((TreeViewFriends.SelectedNode == null) || !(TreeViewFriends.SelectedNode.Tag is DatingsiteRichClient.DatingSiteService.CategoryDTO))
+				return;
 			DatingsiteRichClient.DatingSiteService.CategoryDTO aCategory = ((DatingsiteRichClient.DatingSiteService.CategoryDTO)TreeViewFriends.SelectedNode.Tag);
 			if(aCategory.IsNewFriendsCategory) {
 				MessageBox.Show(CANT_DELETE_NEW_FRIENDS_CATEGORY);
@@ -566,17 +571,17 @@ namespace DatingsiteRichClient.Forms {
 				aDialogResult = MessageBox.Show(CONFIRM_DELETE, CAPTION_DELETE, MessageBoxButtons.YesNo);
 				if(aDialogResult == DialogResult.Yes) {
 					int aCategoryID = aCategory.ID;
-					// The tree index captured here is what DeleteCategoryComplete removes when the
-					// reply arrives.
-					int aCategoryTreeIndex = TreeViewFriends.SelectedNode.Index;
-					mFormProxy.DeleteCategory(aCategoryID, aCategoryTreeIndex, Core.SessionID);
+					// The node captured here is what DeleteCategoryComplete removes when the reply
+					// arrives.
+					TreeNode aCategoryNode = TreeViewFriends.SelectedNode;
+					mFormProxy.DeleteCategory(aCategoryID, aCategoryNode, Core.SessionID);
 				}
 			}
 		}
-		public void DeleteCategoryComplete(DatingsiteRichClient.DatingSiteService.MethodStatus aStatus, int aCategoryTreeIndex) {
+		public void DeleteCategoryComplete(DatingsiteRichClient.DatingSiteService.MethodStatus aStatus, TreeNode aCategoryNode) {
 			Core.ProceedMethodStatus(aStatus);
 			if(aStatus == DatingsiteRichClient.DatingSiteService.MethodStatus.Success)
-				TreeViewFriends.Nodes[aCategoryTreeIndex].Remove();
+				aCategoryNode.Remove();
 		}
 
 		/// <summary>
@@ -590,14 +595,16 @@ namespace DatingsiteRichClient.Forms {
 			DatingsiteRichClient.DatingSiteService.CategoryDTO aNewCategory = (DatingsiteRichClient.DatingSiteService.CategoryDTO)aCategoryNode.Tag;
 			TreeNode aFriendNode = TreeViewFriends.SelectedNode;
 			DatingsiteRichClient.DatingSiteService.FriendDTO aMoveFriend = (DatingsiteRichClient.DatingSiteService.FriendDTO)aFriendNode.Tag;
-			mFormProxy.MoveFriend(aMoveFriend.ID, aNewCategory.ID, Core.SessionID, aFriendNode, aTagValue);
+			mFormProxy.MoveFriend(aMoveFriend.ID, aNewCategory.ID, Core.SessionID, aFriendNode, aCategoryNode);
 		}
-		public void MoveFriendComplete(DatingsiteRichClient.DatingSiteService.MethodStatus aStatus, TreeNode aFriendNode, int aTreeIndex) {
+		public void MoveFriendComplete(DatingsiteRichClient.DatingSiteService.MethodStatus aStatus, TreeNode aFriendNode, TreeNode aCategoryNode) {
 			Core.ProceedMethodStatus(aStatus);
+			if(aStatus != DatingsiteRichClient.DatingSiteService.MethodStatus.Success)
+				return;
 			// The same node instance is re-parented, so it keeps its Tag and icon.
 			TreeNode aMovedNode = aFriendNode;		
 			aFriendNode.Remove();	
-			TreeViewFriends.Nodes[aTreeIndex].Nodes.Add(aMovedNode);
+			aCategoryNode.Nodes.Add(aMovedNode);
 		}
 
 		/// <summary>
@@ -672,7 +679,8 @@ namespace DatingsiteRichClient.Forms {
 		}
 		public void DeleteFriendComplete(DatingsiteRichClient.DatingSiteService.MethodStatus aStatus, TreeNode aFriendNode) {
 			Core.ProceedMethodStatus(aStatus);
-			aFriendNode.Remove();
+			if(aStatus == DatingsiteRichClient.DatingSiteService.MethodStatus.Success)
+				aFriendNode.Remove();
 		}
 
 		private void FriendsShowProfile_Click(object sender, System.EventArgs e) {
@@ -705,7 +713,7 @@ namespace DatingsiteRichClient.Forms {
 				aMenuItem.Click += new EventHandler(MoveFriend);
 				FriendsMoveMenu.MenuItems.Add(aMenuItem);
 			}	
-			ContextMenuFriend.MenuItems.Add(FriendsMoveMenu);
+			ContextMenuFriend.MenuItems.Add(FriendsDelete.Index, FriendsMoveMenu);
 		}
 
 		public void ConnectionLost() {

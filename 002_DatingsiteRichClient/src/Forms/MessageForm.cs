@@ -167,8 +167,9 @@ namespace DatingsiteRichClient.Forms
 		private void SendMessage()
 		{
 			string msgText = TextBoxSend.Text;
-			// Typing and Enter stay blocked until SendMessageComplete re-enables the box.
+			// Typing, Enter and the button stay blocked until SendMessageComplete re-enables them.
 			TextBoxSend.Enabled = false;
+			ButtonSend.Enabled = false;
 			this.mFormProxy.SendMessage(Core.UserID, mFriendUserID, msgText, Core.SessionID);
 		}
 
@@ -182,6 +183,7 @@ namespace DatingsiteRichClient.Forms
 			Core.ProceedMethodStatus(aStatus);
 			TextBoxSend.Text = "";
 			TextBoxSend.Enabled = true;
+			ButtonSend.Enabled = true;
 			// Refetches at once so the sent message appears without waiting for the next timer
 			// tick.
 			GetConversation();

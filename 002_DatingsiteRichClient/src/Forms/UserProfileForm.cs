@@ -267,13 +267,13 @@ namespace DatingsiteRichClient.Forms
 				Core.picturePagePath,mUserID.ToString(),Core.SessionID.ToString());
 
 			Image picture=null;
+			WebClient web=new WebClient();
+			Stream snimka=null;
 
 			try 
 			{
-				WebClient web=new WebClient();
-				Stream snimka=web.OpenRead(picturePath);
+				snimka=web.OpenRead(picturePath);
 				picture=Image.FromStream(snimka);
-				snimka.Close();
 
 				getPictureCompleteCallback getPictureCompleteCallback=
 					new getPictureCompleteCallback(this.GetPictureComplete);
@@ -286,6 +286,21 @@ namespace DatingsiteRichClient.Forms
 			catch(WebException)
 			{
 				MessageBox.Show(PICTURE_RETRIVAL_PROBLEM);
+			}
+			catch(ArgumentException)
+			{
+				// The answer is not a picture.
+				MessageBox.Show(PICTURE_RETRIVAL_PROBLEM);
+			}
+			catch(InvalidOperationException)
+			{
+				// The form was closed before the picture arrived.
+			}
+			finally
+			{
+				if(snimka!=null)
+					snimka.Close();
+				web.Dispose();
 			}
 		}
 
@@ -302,6 +317,7 @@ namespace DatingsiteRichClient.Forms
 		private void GetPictureComplete(Image aPicture)
 		{
 			PictureBoxUserImage.Image=GetFixedWithPicture(aPicture);
+			aPicture.Dispose();
 		}
 
 		private Image GetFixedWithPicture(Image aRealSizeImage)
