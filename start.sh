@@ -7,7 +7,7 @@ set -e
 cd "$(dirname "$0")"
 run=/tmp/datingsite
 mkdir -p $run
-003_DatingSite/Database/setup.sh
+DatingSite/Database/setup.sh
 
 for pidfile in $run/*.pid; do
 	[ -e "$pidfile" ] && kill "$(cat "$pidfile")" 2>/dev/null || true
@@ -20,8 +20,8 @@ start() { # name, command...
 	echo $! > $run/$name.pid
 }
 PYTHONUNBUFFERED=1 start mail aiosmtpd -n -l 127.0.0.1:25
-start service fastcgi-mono-server4 /applications=/:"$PWD/003_DatingSite/src/DatingSite" /socket=tcp:127.0.0.1:9081
-start site fastcgi-mono-server4 /applications=/:"$PWD/001_DatingSiteASPNETClient/src" /socket=tcp:127.0.0.1:9080
+start service fastcgi-mono-server4 /applications=/:"$PWD/DatingSite/src/DatingSite" /socket=tcp:127.0.0.1:9081
+start site fastcgi-mono-server4 /applications=/:"$PWD/DatingSiteASPNETClient/src" /socket=tcp:127.0.0.1:9080
 nginx -p "$PWD/" -c hosting/nginx.conf
 
 for i in $(seq 60); do

@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build DatingSite.slnx -nologo -v q
-(cd 001_DatingSiteASPNETClient/src && npm ci --silent --no-audit --no-fund)
+(cd DatingSiteASPNETClient/src && npm ci --silent --no-audit --no-fund)
 ./start.sh
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 result=$(mktemp)

@@ -180,7 +180,7 @@ namespace DatingSite.Tests
 			foreach (string lFile in new[] { "styles/site.css", "scripts/site.js" })
 			{
 				Assert.Contains("\"/" + lFile + "\"", lPage);
-				Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_DatingSiteASPNETClient/src", lFile)),
+				Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../DatingSiteASPNETClient/src", lFile)),
 					lMember.Get("/" + lFile));
 			}
 
