@@ -95,18 +95,14 @@ namespace DatingSiteASPNETClient
 
             if ( baseException is API.ServiceProvider.InvalidSessionException )
             {
-                {
-                    // Clearing first stops the default error page from replacing the redirect.
-                    Server.ClearError ();
-                    API.Common.SiteUtility.RedirectToLoginPage ();
-                }
+                // Clearing first stops the default error page from replacing the redirect.
+                Server.ClearError ();
+                API.Common.SiteUtility.RedirectToLoginPage ();
             }
             else if ( baseException is API.ServiceProvider.OperationNotPerformedException )
             {
-                {
-                    Server.ClearError ();
-                    Server.Execute ( "~/common/operation_not_performed_error.aspx" );
-                }
+                Server.ClearError ();
+                Server.Execute ( "~/common/operation_not_performed_error.aspx" );
             }
         }
 

@@ -55,19 +55,19 @@ namespace DatingSiteASPNETClient
                     String role = "";
                     if ( result.IsAdmin )
                     {
-                        role = "admin";
+                        role = DatingSiteRoles.ADMIN;
                         defaultRedirectUrl = this.LiteralDefaultAdminRedirectUrl.Text;
                     }
                     else
                     {
-                        role = "user";
+                        role = DatingSiteRoles.USER;
                         defaultRedirectUrl = this.LiteralDefaultUserRedirectUrl.Text;
                     }
                     SiteUtility.LogIn ( result.UserID , role , result.SessionID );
 
                     // ReturnUrl comes from the query string, so it is checked with IsLocalUrl
                     // before use to keep redirects on this site.
-                    String redirectUrl = this.Request.QueryString["ReturnUrl"];
+                    String redirectUrl = this.Request.QueryString[QueryStrings.RETURN_URL];
                     if ( redirectUrl == null || redirectUrl.Equals ( String.Empty ) || !IsLocalUrl ( redirectUrl ) )
                     {
                         redirectUrl = defaultRedirectUrl;
@@ -101,7 +101,7 @@ namespace DatingSiteASPNETClient
                 this.ButtonSubmit.Attributes.Add ( "onclick" , "return validateForm();" );  // Client Validation
                 // A ReturnUrl means the visitor was sent here from a protected page, so the
                 // warning is shown.
-                if ( Request.QueryString["ReturnUrl"] != null )
+                if ( Request.QueryString[QueryStrings.RETURN_URL] != null )
                 {
                     this.LabelUnAuthorizedAccessWarning.Visible = true;
                 }

@@ -153,7 +153,7 @@ namespace DatingSiteASPNETClient.Admin {
           // get both parameters in a container
           string[] arguments = Convert.ToString(e.CommandArgument).Split('|');
           int userID = Convert.ToInt32(arguments[0]);
-          string userName = Convert.ToString(arguments[1]);
+          string userName = arguments[1];
           AddToGetConversationList(userID, userName);
 
           break;

@@ -6,6 +6,7 @@ namespace DatingSiteASPNETClient.FriendsList
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
     using DatingSiteASPNETClient.API.ServiceProvider;
+    using DatingSiteASPNETClient.API.Common;
     using DatingSiteASPNETClient.API.UI;
     using DatingSiteASPNETClient.DatingSiteService;
     using DatingSiteASPNETClient.Includes;
@@ -43,7 +44,7 @@ namespace DatingSiteASPNETClient.FriendsList
 
         private void Page_Load(object sender, EventArgs e)
         {
-            string lUserIDStr = Request.Params["user_id"];
+            string lUserIDStr = Request.Params[QueryStrings.USER_ID];
             this.mFoundUserID = Convert.ToInt32(lUserIDStr);
             
             if (!this.Page.IsPostBack)

@@ -5,6 +5,7 @@ namespace DatingSiteASPNETClient.FriendsList
     using System.Web.UI;
     using System.Web.UI.WebControls;
     using DatingSiteASPNETClient.API.ServiceProvider;
+    using DatingSiteASPNETClient.API.Common;
     using DatingSiteASPNETClient.API.UI;
     using DatingSiteASPNETClient.DatingSiteService;
     using DatingSiteASPNETClient.Includes;
@@ -32,7 +33,7 @@ namespace DatingSiteASPNETClient.FriendsList
 
         private void Page_Load(object sender, EventArgs e)
         {
-            string lFriendIDStr = Request.Params["friend_id"];
+            string lFriendIDStr = Request.Params[QueryStrings.FRIEND_ID];
             this.mFriendID = Convert.ToInt32(lFriendIDStr);
 
             if (!this.Page.IsPostBack)

@@ -5,6 +5,7 @@ namespace DatingSiteASPNETClient.FriendsList
     using System.Web.UI;
     using System.Web.UI.WebControls;
     using DatingSiteASPNETClient.API.ServiceProvider;
+    using DatingSiteASPNETClient.API.Common;
     using DatingSiteASPNETClient.API.UI;
     using DatingSiteASPNETClient.DatingSiteService;
     using DatingSiteASPNETClient.Includes;
@@ -31,7 +32,7 @@ namespace DatingSiteASPNETClient.FriendsList
 
         private void Page_Load(object sender, EventArgs e)
         {
-            string lCategoryIDStr = Request.Params["category_id"];
+            string lCategoryIDStr = Request.Params[QueryStrings.CATEGORY_ID];
             this.mCategoryID = Convert.ToInt32(lCategoryIDStr);
         }
 

@@ -3,6 +3,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using DatingSiteASPNETClient.API.Common;
 
 namespace DatingSiteASPNETClient.Includes
 {
@@ -17,7 +18,7 @@ namespace DatingSiteASPNETClient.Includes
 		{
 			get
 			{
-				return Request.Params["finished_handler"];
+				return Request.Params[QueryStrings.POPUP_FINISHED_HANDLER_CONTROL];
 			}
 		}
 
@@ -25,7 +26,7 @@ namespace DatingSiteASPNETClient.Includes
 		{
 			get
 			{
-				return Request.Params["popup_name"];
+				return Request.Params[QueryStrings.POPUP_NAME];
 			}
 		}
 	}

@@ -29,11 +29,11 @@ namespace DatingSiteASPNETClient.Includes
 		/// </summary>
 		protected override void Render(System.Web.UI.HtmlTextWriter writer) 
 		{
-			HtmlAnchor HtmlAnchor = new HtmlAnchor();
-			HtmlAnchor.ID = UniqueID;
-			HtmlAnchor.HRef = "javascript:" + Page.GetPostBackEventReference(this);
-			HtmlAnchor.InnerHtml = UniqueID;
-			PlaceHolderPostbackEventReference.Controls.Add(HtmlAnchor);
+			HtmlAnchor lAnchor = new HtmlAnchor();
+			lAnchor.ID = UniqueID;
+			lAnchor.HRef = "javascript:" + Page.GetPostBackEventReference(this);
+			lAnchor.InnerHtml = UniqueID;
+			PlaceHolderPostbackEventReference.Controls.Add(lAnchor);
 
 			base.Render(writer);
 		}

@@ -40,15 +40,15 @@ namespace DatingSiteASPNETClient.Includes
 			{
 				// Reading throws a FormatException when the birth date text is empty or is not a
 				// date the current culture can parse.
-				BasicUserProfileDTO UserProfile = new BasicUserProfileDTO();
-				UserProfile.UserName = TextBoxUserName.Text.Trim();
-				UserProfile.FullName = TextBoxFullName.Text.Trim();
-				UserProfile.Town = TextBoxTown.Text.Trim();
-				UserProfile.Email = TextBoxEmail.Text.Trim();
-				UserProfile.Gender = DropDownListGender.SelectedValue;
-				UserProfile.BirthDate = Convert.ToDateTime(TextBoxBirthDate.Text.Trim());
+				BasicUserProfileDTO lUserProfile = new BasicUserProfileDTO();
+				lUserProfile.UserName = TextBoxUserName.Text.Trim();
+				lUserProfile.FullName = TextBoxFullName.Text.Trim();
+				lUserProfile.Town = TextBoxTown.Text.Trim();
+				lUserProfile.Email = TextBoxEmail.Text.Trim();
+				lUserProfile.Gender = DropDownListGender.SelectedValue;
+				lUserProfile.BirthDate = Convert.ToDateTime(TextBoxBirthDate.Text.Trim());
 
-				return UserProfile;
+				return lUserProfile;
 			}
 
 			set

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DatingSiteASPNETClient.API.UI;
+using DatingSiteASPNETClient.API.Common;
 
 namespace DatingSiteASPNETClient.Messages
 {
@@ -21,8 +22,8 @@ namespace DatingSiteASPNETClient.Messages
 		{
 			get
 			{
-				string UserID = Request.Params["user_id"];
-				int Result = Convert.ToInt32(UserID);
+				string TargetUserID = Request.Params[QueryStrings.USER_ID];
+				int Result = Convert.ToInt32(TargetUserID);
 
 				return Result;
 			}
@@ -35,7 +36,7 @@ namespace DatingSiteASPNETClient.Messages
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string FriendUserName = Request.Params["user_name"];
+			string FriendUserName = Request.Params[QueryStrings.USER_NAME];
 
 			// The friend's name is HTML-encoded before it is placed into the {0} of the title
 			// format.

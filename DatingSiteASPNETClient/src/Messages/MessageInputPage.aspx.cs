@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DatingSiteASPNETClient.API.UI;
+using DatingSiteASPNETClient.API.Common;
 using DatingSiteASPNETClient.API.ServiceProvider;
 
 namespace DatingSiteASPNETClient.Messages
@@ -34,7 +35,7 @@ namespace DatingSiteASPNETClient.Messages
 
 		private void ButtonSend_Click(object sender, System.EventArgs e)
 		{
-			string FriendUserID = Request.Params["user_id"];
+			string FriendUserID = Request.Params[QueryStrings.USER_ID];
 
 			DatingSiteServiceProvider.SendMessage(UserID, 
 										Convert.ToInt32(FriendUserID),

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DatingSiteASPNETClient.API.UI;
+using DatingSiteASPNETClient.API.Common;
 using DatingSiteASPNETClient.DatingSiteService;
 using DatingSiteASPNETClient.API.ServiceProvider;
 
@@ -79,7 +80,7 @@ namespace DatingSiteASPNETClient.Messages
 
 		private void LoadContent()
 		{
-			string FriendUserID = Request.Params["user_id"];
+			string FriendUserID = Request.Params[QueryStrings.USER_ID];
 			int FriendID = Convert.ToInt32(FriendUserID);
 			
 			// LiteralMessageCount sets how many messages are requested. It must hold an integer,

@@ -7,6 +7,7 @@ using System.Web.SessionState;
 using System.Web.Security;
 using DatingSiteASPNETClient.DatingSiteService;
 using DatingSiteASPNETClient.API.UI;
+using DatingSiteASPNETClient.API.Common;
 using DatingSiteASPNETClient.API.ServiceProvider;
 
 namespace DatingSiteASPNETClient.Profile
@@ -33,14 +34,14 @@ namespace DatingSiteASPNETClient.Profile
 			ChangePasswordStatus	ChangePassStatus = ChangePasswordStatus.Success;
 
 			// Admin is checked first, so a user in both roles changes the admin password.
-			if (User.IsInRole("admin"))
+			if (User.IsInRole(DatingSiteRoles.ADMIN))
 				ChangePassStatus = DatingSiteServiceProvider.ChangeAdminPassword(
 																UserID,
 																HtmlInputHiddenOldPass.Value,
 																HtmlInputHiddenNewPass.Value,
 																WebServiceSessionID);
 			else
-			if (User.IsInRole("user"))			
+			if (User.IsInRole(DatingSiteRoles.USER))			
 				ChangePassStatus = DatingSiteServiceProvider.ChangeUserPassword(
 																UserID,
 																HtmlInputHiddenOldPass.Value,

@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DatingSiteASPNETClient.API.UI;
+using DatingSiteASPNETClient.API.Common;
 using DatingSiteASPNETClient.DatingSiteService;
 using DatingSiteASPNETClient.API.ServiceProvider;
 
@@ -32,7 +33,7 @@ namespace DatingSiteASPNETClient.Profile
 				// "GetPicture.aspx?user_id=42".
 				string Result = string.Format("{0}?{1}={2}", 
 													LiteralGetPicturePage.Text, 
-													"user_id", 
+													QueryStrings.USER_ID, 
 													UserID); 
  
 				return Result; 

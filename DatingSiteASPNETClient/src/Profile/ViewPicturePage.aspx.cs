@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DatingSiteASPNETClient.API.UI;
+using DatingSiteASPNETClient.API.Common;
 using DatingSiteASPNETClient.DatingSiteService;
 using DatingSiteASPNETClient.API.ServiceProvider;
 
@@ -27,11 +28,11 @@ namespace DatingSiteASPNETClient.Profile
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string TargetUserID = Request.Params["user_id"];
+			string TargetUserID = Request.Params[QueryStrings.USER_ID];
 
 			string PictureUrl = string.Format("{0}?{1}={2}", 
 											  LiteralGetPicturePage.Text, 
-											  "user_id", 
+											  QueryStrings.USER_ID, 
 											  TargetUserID); 
 
 			ImageUserPicture.ImageUrl = PictureUrl;

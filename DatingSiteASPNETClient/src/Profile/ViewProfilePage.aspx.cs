@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DatingSiteASPNETClient.API.UI;
+using DatingSiteASPNETClient.API.Common;
 using DatingSiteASPNETClient.DatingSiteService;
 using DatingSiteASPNETClient.API.ServiceProvider;
 
@@ -42,7 +43,7 @@ namespace DatingSiteASPNETClient.Profile
 			{
 				string Result = string.Format("{0}?{1}={2}", 
 											  LiteralGetPicturePage.Text, 
-											  "user_id", 
+											  QueryStrings.USER_ID, 
 											  mTargetUserID); 
  
 				return Result; 
@@ -55,7 +56,7 @@ namespace DatingSiteASPNETClient.Profile
 			{
 				string Result = string.Format("{0}?{1}={2}", 
 											  LiteralViewPicturePage.Text, 
-											  "user_id", 
+											  QueryStrings.USER_ID, 
 											  mTargetUserID); 
  
 				return Result; 
@@ -69,7 +70,7 @@ namespace DatingSiteASPNETClient.Profile
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string TargetUserID = Request.Params["user_id"];
+			string TargetUserID = Request.Params[QueryStrings.USER_ID];
 			// A missing user_id becomes 0; non-numeric text throws.
 			mTargetUserID = Convert.ToInt32(TargetUserID);
 
@@ -94,10 +95,10 @@ namespace DatingSiteASPNETClient.Profile
 			// LabelGender with its markup text.
 			switch (UserProfile.Gender)
 			{
-				case "M" :
+				case Genders.MALE :
 					LabelGender.Text = LiteralMaleGenderText.Text;
 					break;
-				case "F" :
+				case Genders.FEMALE :
 					LabelGender.Text = LiteralFemaleGenderText.Text;
 					break;
 				default :

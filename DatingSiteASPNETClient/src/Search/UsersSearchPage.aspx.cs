@@ -107,10 +107,10 @@ namespace DatingSiteASPNETClient.Search
 			
 			switch (aGender)
 			{
-				case "M" :
+				case Genders.MALE :
 					Result = LiteralMaleGenderText.Text;
 					break;
-				case "F" :
+				case Genders.FEMALE :
 					Result = LiteralFemaleGenderText.Text;
 					break;
 				default :
