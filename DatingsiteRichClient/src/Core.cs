@@ -27,7 +27,7 @@ namespace DatingsiteRichClient
         /// One dialog is reused for every lost connection, and the Visible check in ConnectionLost
         /// stops it being reopened.
         /// </summary>
-        static ConnectionLostForm mConncetionLostFrom = new ConnectionLostForm();
+        static ConnectionLostForm mConnectionLostForm = new ConnectionLostForm();
 
         public static string UserName
         {
@@ -91,10 +91,10 @@ namespace DatingsiteRichClient
         /// </summary>
         public static void ConnectionLost()
         {
-            if (!mConncetionLostFrom.Visible)
+            if (!mConnectionLostForm.Visible)
             {
                 mConnected = false;
-                mConncetionLostFrom.ShowDialog();
+                mConnectionLostForm.ShowDialog();
                 mConnected = true;
             }
         }
@@ -191,7 +191,7 @@ namespace DatingsiteRichClient
             HandleUnhandledException();
         }
 
-        private static void OnGuiUnhandedException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        private static void OnGuiUnhandledException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
             HandleUnhandledException();
         }
@@ -212,7 +212,7 @@ namespace DatingsiteRichClient
             {
                 //Bind event handlers for errors
                 AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(OnUnhandledException);
-                Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(OnGuiUnhandedException);
+                Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(OnGuiUnhandledException);
 
                 // The service must be created before LoadConfiguration, whose Url setter writes
                 // service.Url.

@@ -20,11 +20,11 @@ namespace DatingsiteRichClient.API
 
             byte[] hash =  md5Hash.ComputeHash(aData);
 
-            string sb = "";
+            string hashString = "";
             foreach (byte b in hash)
-                sb+= String.Format("{0:x2}", b);
+                hashString+= String.Format("{0:x2}", b);
 
-            return sb;
+            return hashString;
         }
 
 		public static bool IsExcelInstalled()

@@ -44,8 +44,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                AddCategoryResult mResult = mProxy.EndAddCategory(aAsyncResult);
-                mTargetForm.Invoke(new AddCategoryCompleteCallback(mTargetForm.AddCategoryComplete), mResult);
+                AddCategoryResult lResult = mProxy.EndAddCategory(aAsyncResult);
+                mTargetForm.Invoke(new AddCategoryCompleteCallback(mTargetForm.AddCategoryComplete), lResult);
             }
             catch (WebException)
             {
@@ -56,17 +56,17 @@ namespace DatingsiteRichClient.FormProxyClasses
                 Core.WebServiceException();
             }
         }
-        public void RenameCategory(int aCategotyID, string aNewName, string aSessionID, TreeNode aCategoryNode)
+        public void RenameCategory(int aCategoryID, string aNewName, string aSessionID, TreeNode aCategoryNode)
         {
-            mProxy.BeginRenameCategory(aCategotyID, aNewName, aSessionID, new AsyncCallback(RenameCategoryComplete), new object[] { aCategoryNode, aNewName });
+            mProxy.BeginRenameCategory(aCategoryID, aNewName, aSessionID, new AsyncCallback(RenameCategoryComplete), new object[] { aCategoryNode, aNewName });
         }
         void RenameCategoryComplete(IAsyncResult aAsyncResult)
         {
             try
             {
                 object[] param = (object[])aAsyncResult.AsyncState;
-                AddCategoryStatus mResult = mProxy.EndRenameCategory(aAsyncResult);
-                mTargetForm.Invoke(new RenameCategoryCompleteCallback(mTargetForm.RenameCategoryComplete), mResult, param[0], param[1]);
+                AddCategoryStatus lResult = mProxy.EndRenameCategory(aAsyncResult);
+                mTargetForm.Invoke(new RenameCategoryCompleteCallback(mTargetForm.RenameCategoryComplete), lResult, param[0], param[1]);
             }
             catch (WebException)
             {
@@ -87,8 +87,8 @@ namespace DatingsiteRichClient.FormProxyClasses
             try
             {
                 TreeNode categoryNode = (TreeNode)aAsyncResult.AsyncState;
-                MethodStatus mResult = mProxy.EndDeleteCategory(aAsyncResult);
-                mTargetForm.Invoke(new DeleteCategoryCompleteCallback(mTargetForm.DeleteCategoryComplete), mResult, categoryNode);
+                MethodStatus lResult = mProxy.EndDeleteCategory(aAsyncResult);
+                mTargetForm.Invoke(new DeleteCategoryCompleteCallback(mTargetForm.DeleteCategoryComplete), lResult, categoryNode);
             }
             catch (WebException)
             {
@@ -107,8 +107,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                GetNewFriendsCategoryResult mResult = mProxy.EndGetNewFriendsCategory(aAsyncResult);
-                mTargetForm.Invoke(new GetNewFriendsCategoryCompleteCallback(mTargetForm.GetNewFriendsCategoryComplete), mResult);
+                GetNewFriendsCategoryResult lResult = mProxy.EndGetNewFriendsCategory(aAsyncResult);
+                mTargetForm.Invoke(new GetNewFriendsCategoryCompleteCallback(mTargetForm.GetNewFriendsCategoryComplete), lResult);
             }
             catch (WebException)
             {
@@ -127,8 +127,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                GetCategorizedFriendsResult mResult = mProxy.EndGetCategorizedFriendsList(aAsyncResult);
-                mTargetForm.Invoke(new GetCategorizedFriendsCompleteCallback(mTargetForm.GetCategorizedFriendsComplete), mResult);
+                GetCategorizedFriendsResult lResult = mProxy.EndGetCategorizedFriendsList(aAsyncResult);
+                mTargetForm.Invoke(new GetCategorizedFriendsCompleteCallback(mTargetForm.GetCategorizedFriendsComplete), lResult);
             }
             catch (WebException)
             {
@@ -150,9 +150,9 @@ namespace DatingsiteRichClient.FormProxyClasses
             try
             {
                 object[] param = (object[])aAsyncResult.AsyncState;
-                MethodStatus mResult = mProxy.EndMoveFriend(aAsyncResult);
+                MethodStatus lResult = mProxy.EndMoveFriend(aAsyncResult);
 
-                object[] invokeParams = new object[] {mResult, param[0], param[1] };
+                object[] invokeParams = new object[] {lResult, param[0], param[1] };
                 mTargetForm.Invoke(new MoveFriendCompleteCallback(mTargetForm.MoveFriendComplete), invokeParams);
             }
             catch (WebException)
@@ -175,8 +175,8 @@ namespace DatingsiteRichClient.FormProxyClasses
             try
             {
                 object param = aAsyncResult.AsyncState;
-                MethodStatus mResult = mProxy.EndDeleteFriend(aAsyncResult);
-                mTargetForm.Invoke(new DeleteFriendCompleteCallback(mTargetForm.DeleteFriendComplete), mResult, param);
+                MethodStatus lResult = mProxy.EndDeleteFriend(aAsyncResult);
+                mTargetForm.Invoke(new DeleteFriendCompleteCallback(mTargetForm.DeleteFriendComplete), lResult, param);
             }
             catch (WebException)
             {
@@ -197,8 +197,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                GetNewMessagesCountsResult mResult = mProxy.EndGetNewMessagesCounts(aAsyncResult);
-                mTargetForm.Invoke(new GetNewMessagesCountCompleteCallback(mTargetForm.GetNewMessagesCountComplete), mResult);
+                GetNewMessagesCountsResult lResult = mProxy.EndGetNewMessagesCounts(aAsyncResult);
+                mTargetForm.Invoke(new GetNewMessagesCountCompleteCallback(mTargetForm.GetNewMessagesCountComplete), lResult);
             }
             catch (WebException)
             {

@@ -33,8 +33,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                MethodStatus mResult = mProxy.EndSendMessage(aAsyncResult);
-                mTargetForm.Invoke(new SendMessagesCompleteCallback(mTargetForm.SendMessageComplete), mResult);
+                MethodStatus lResult = mProxy.EndSendMessage(aAsyncResult);
+                mTargetForm.Invoke(new SendMessagesCompleteCallback(mTargetForm.SendMessageComplete), lResult);
             }
             catch (WebException)
             {
@@ -59,8 +59,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                GetConversationResult mResult = mProxy.EndGetConversation(aAsyncResult);
-                mTargetForm.Invoke(new GetConversationCompleteCallback(mTargetForm.GetConversationComplete), mResult);
+                GetConversationResult lResult = mProxy.EndGetConversation(aAsyncResult);
+                mTargetForm.Invoke(new GetConversationCompleteCallback(mTargetForm.GetConversationComplete), lResult);
             }
             catch (WebException)
             {

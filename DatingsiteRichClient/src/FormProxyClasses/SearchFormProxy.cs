@@ -30,8 +30,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                SearchUsersResult mResult = mProxy.EndSearchUsers(aAsyncResult);
-                mTargetForm.Invoke(new SearchUsersCompleteCallback(mTargetForm.SearchUsersComplete), mResult);
+                SearchUsersResult lResult = mProxy.EndSearchUsers(aAsyncResult);
+                mTargetForm.Invoke(new SearchUsersCompleteCallback(mTargetForm.SearchUsersComplete), lResult);
             }
             catch (WebException)
             {
@@ -55,9 +55,9 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                int aTreeIndex = (int)aAsyncResult.AsyncState;
-                AddFriendResult mResult = mProxy.EndAddFriend(aAsyncResult);
-                mTargetForm.Invoke(new AddFriendCompleteCallback(mTargetForm.AddFriendComplete), mResult, aTreeIndex);
+                int lTreeIndex = (int)aAsyncResult.AsyncState;
+                AddFriendResult lResult = mProxy.EndAddFriend(aAsyncResult);
+                mTargetForm.Invoke(new AddFriendCompleteCallback(mTargetForm.AddFriendComplete), lResult, lTreeIndex);
             }
             catch (WebException)
             {

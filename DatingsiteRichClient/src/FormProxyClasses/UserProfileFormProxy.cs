@@ -31,8 +31,8 @@ namespace DatingsiteRichClient.FormProxyClasses
         {
             try
             {
-                GetUserProfileResult mResult = mProxy.EndGetUserProfile(aAsyncResult);
-                mTargetForm.Invoke(new GetUserProfileCompleteCallback(mTargetForm.GetUserProfileComplete), mResult);
+                GetUserProfileResult lResult = mProxy.EndGetUserProfile(aAsyncResult);
+                mTargetForm.Invoke(new GetUserProfileCompleteCallback(mTargetForm.GetUserProfileComplete), lResult);
             }
             catch (WebException)
             {

@@ -452,9 +452,9 @@ namespace DatingsiteRichClient.Forms {
 		private string GetNewFolderName() {
 			if(ContainsFolder(NEW_FOLDER_NAME)) {
 				int aNameIndex = 1;
-				while(ContainsFolder(String.Format("{0} ({1})", NEW_FOLDER_NAME, aNameIndex.ToString())))
+				while(ContainsFolder(String.Format("{0} ({1})", NEW_FOLDER_NAME, aNameIndex)))
 					aNameIndex++;
-				return String.Format("{0} ({1})", NEW_FOLDER_NAME, aNameIndex.ToString());
+				return String.Format("{0} ({1})", NEW_FOLDER_NAME, aNameIndex);
 			} else {
 				return NEW_FOLDER_NAME;				
 			}
@@ -468,9 +468,8 @@ namespace DatingsiteRichClient.Forms {
 		/// TreeViewFriends_AfterLabelEdit.
 		/// </summary>
 		private void AddCategorySuccess(DatingsiteRichClient.DatingSiteService.CategoryDTO aAddedCategory) {
-			DatingsiteRichClient.DatingSiteService.CategoryDTO aCategory = aAddedCategory;
-			TreeNode aNode = new TreeNode(aCategory.Name);				
-			aNode.Tag = aCategory;
+			TreeNode aNode = new TreeNode(aAddedCategory.Name);				
+			aNode.Tag = aAddedCategory;
 			int aIndex = TreeViewFriends.Nodes.Add(aNode);
 			TreeViewFriends.Nodes[aIndex].BeginEdit();
 		}
@@ -602,9 +601,8 @@ namespace DatingsiteRichClient.Forms {
 			if(aStatus != DatingsiteRichClient.DatingSiteService.MethodStatus.Success)
 				return;
 			// The same node instance is re-parented, so it keeps its Tag and icon.
-			TreeNode aMovedNode = aFriendNode;		
 			aFriendNode.Remove();	
-			aCategoryNode.Nodes.Add(aMovedNode);
+			aCategoryNode.Nodes.Add(aFriendNode);
 		}
 
 		/// <summary>

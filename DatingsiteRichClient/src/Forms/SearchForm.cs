@@ -340,8 +340,8 @@ namespace DatingsiteRichClient.Forms
 			// When a filter is unchecked, its empty string or zero age is what goes to the
 			// service.
 			string town = "";
-			int yearStart = 0;
-			int yearEnd = 0;
+			int ageFrom = 0;
+			int ageTo = 0;
 			string gender = "";
 
 			if (CheckBoxTown.Checked)
@@ -351,8 +351,8 @@ namespace DatingsiteRichClient.Forms
 
 			if (CheckBoxAge.Checked)
 			{
-				yearStart = (int)NumericStartAge.Value;
-				yearEnd = (int)NumericEndAge.Value;
+				ageFrom = (int)NumericStartAge.Value;
+				ageTo = (int)NumericEndAge.Value;
 			}
 
 			if (CheckBoxGender.Checked)
@@ -361,16 +361,16 @@ namespace DatingsiteRichClient.Forms
 				// unchecked.
 				if (RadioButtonFemale.Checked)
 				{
-					gender = "F";
+					gender = FEMALE;
 				}
 
 				if (RadioButtonMale.Checked)
 				{
-					gender = "M";
+					gender = MALE;
 				}
 			}	
 
-			mFormProxy.SearchUsers(0, MAX_LISTED_USERS, town, gender, yearStart, yearEnd, Core.SessionID);
+			mFormProxy.SearchUsers(0, MAX_LISTED_USERS, town, gender, ageFrom, ageTo, Core.SessionID);
 			// Cleared after the request is sent; SearchUsersComplete fills in the results.
 			ListViewResults.Items.Clear();
 		}

@@ -264,7 +264,7 @@ namespace DatingsiteRichClient.Forms
 		{
 			// The picture page picks the photo by user_id and needs the current session_id.
 			string picturePath=string.Format("{0}?user_id={1}&session_id={2}",
-				Core.picturePagePath,mUserID.ToString(),Core.SessionID.ToString());
+				Core.picturePagePath,mUserID,Core.SessionID);
 
 			Image picture=null;
 			WebClient web=new WebClient();
