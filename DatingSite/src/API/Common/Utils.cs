@@ -42,12 +42,12 @@ namespace API.Common
 		/// Send Email
 		/// </summary>
 		/// <param name="aSenderEmail">e-mail of sender</param>
-		/// <param name="aResiverEmail">e-mail of receiver</param>
+		/// <param name="aReceiverEmail">e-mail of receiver</param>
 		/// <param name="aSubject">subject title of email</param>
 		/// <param name="aBody">body content of email</param>
 		public static void SendEmail(	
 			string aSenderEmail,
-			string aResiverEmail,
+			string aReceiverEmail,
 			string aSubject,
 			string aBody)
 		{
@@ -55,7 +55,7 @@ namespace API.Common
 			{
 				System.Web.Mail.MailMessage email = new System.Web.Mail.MailMessage();
 				email.From = aSenderEmail;
-				email.To = aResiverEmail;
+				email.To = aReceiverEmail;
 				email.Subject = aSubject;
 				email.Body = aBody;
 

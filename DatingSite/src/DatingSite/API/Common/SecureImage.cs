@@ -181,7 +181,7 @@ namespace DatingSite.API.Common
 				byte[] randomByte = new byte[1];
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-				for (int i = 1; i <= 4; i++)
+				for (int i = 1; i <= CODE_LENGTH; i++)
 				{
 					do
 					{
@@ -191,9 +191,7 @@ namespace DatingSite.API.Common
 					sb.Append((randomByte[0] % 10).ToString());
 				}
 
-				string randomCode;
-				randomCode = sb.ToString();
-				return randomCode;
+				return sb.ToString();
 
 			}
 

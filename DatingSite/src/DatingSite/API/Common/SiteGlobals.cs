@@ -52,8 +52,8 @@ namespace DatingSite.API.Common
 		/// <returns></returns>
 		public static int GetSessionTimeout()
 		{
-			int aSessionTimeout = GetConfigurationValueAsInt32(SITE_SESSION_TIMEOUT);
-			return aSessionTimeout;
+			int sessionTimeout = GetConfigurationValueAsInt32(SITE_SESSION_TIMEOUT);
+			return sessionTimeout;
 		}
 		
 		/// <summary>

@@ -16,7 +16,7 @@ namespace DatingSite.API.DAL
 	public class MessagesDAL : BaseDAL
 	{
 		#region Constants
-		public const string  DB_TABLE_MESSAGES = "Messaegs";
+		public const string  DB_TABLE_MESSAGES = "Messages";
 		public const string  DB_TABLE_MESSAGES_FIELD_ID = "ID";
 		public const string  DB_TABLE_MESSAGES_FIELD_USERIDFROM = "UserIDFrom";
 		public const string  DB_TABLE_MESSAGES_FIELD_USERIDTO = "UserIDTo";

@@ -627,9 +627,9 @@ namespace DatingSite.API.DAL
 
 		        command.ExecuteNonQuery();
 
-		        int emailExist = (int) command.Parameters["@UserNameExist"].Value;
+		        int userNameExist = (int) command.Parameters["@UserNameExist"].Value;
 
-		        if (emailExist == 1)
+		        if (userNameExist == 1)
 		        {
 			        return true;
 		        }
