@@ -15,7 +15,7 @@ namespace DatingSiteASPNETClient.API.HttpHandlers
 	public class GetConversationHttpHandler : IHttpHandler, IRequiresSessionState {
     #region Constants
 
-    private const string USERS_CONVESATION_FILE_NAME = "usersConversation.xml";
+    private const string USERS_CONVERSATION_FILE_NAME = "usersConversation.xml";
 
     #endregion
 
@@ -36,7 +36,7 @@ namespace DatingSiteASPNETClient.API.HttpHandlers
         // attachment.
         response.ContentType = "text/xml";
         response.AddHeader("Content-Disposition", 
-          string.Format("attachment; filename=\"{0}\";", USERS_CONVESATION_FILE_NAME) );
+          string.Format("attachment; filename=\"{0}\";", USERS_CONVERSATION_FILE_NAME) );
         
         // get the request data
         string firstUserID = request.Params[QueryStrings.CONVERSATION_FIRST_USER_ID];
