@@ -146,7 +146,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void R1_LogInRefusedThenAcceptedAndAgainAfterSessionExpired()
+		public void LogInRefusedThenAcceptedAndAgainAfterSessionExpired()
 		{
 			string lName;
 			ServiceTests.NewMember(out lName);
@@ -179,7 +179,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void R2_R4_NewFriendWithUnreadIconIsMovedShownAndDeleted()
+		public void NewFriendWithUnreadIconIsMovedShownAndDeleted()
 		{
 			string lName, lOtherName;
 			int lOtherID;
@@ -229,7 +229,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void R3_CategoryAddedRenamedAndDeletedButNotTheNewFriendsOne()
+		public void CategoryAddedRenamedAndDeletedButNotTheNewFriendsOne()
 		{
 			string lName;
 			ServiceTests.NewMember(out lName);
@@ -276,7 +276,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void R5_MessageWindowSendsAndRefreshes()
+		public void MessageWindowSendsAndRefreshes()
 		{
 			string lName, lOtherName;
 			int lOtherID;
@@ -302,7 +302,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void R6_SearchAddsAFoundMemberButNotYourself()
+		public void SearchAddsAFoundMemberButNotYourself()
 		{
 			string lTown = ServiceTests.NewName(), lName, lOtherName;
 			int lOtherID;
@@ -340,7 +340,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void R7_ConnectionLostDialogWhenTheServiceIsGone()
+		public void ConnectionLostDialogWhenTheServiceIsGone()
 		{
 			string lName;
 			ServiceTests.NewMember(out lName);

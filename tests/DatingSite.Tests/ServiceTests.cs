@@ -116,7 +116,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void S1_LogInKeepSessionAliveAndLogOut()
+		public void LogInKeepSessionAliveAndLogOut()
 		{
 			string lName;
 			int lUserID = NewMember(out lName);
@@ -139,7 +139,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void S3_ProfilePasswordAndPicture()
+		public void ProfilePasswordAndPicture()
 		{
 			string lName, lOtherName;
 			int lUserID = NewMember(out lName);
@@ -176,7 +176,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void S4_SearchFiltersPagingAndCounts()
+		public void SearchFiltersPagingAndCounts()
 		{
 			string lTown = NewName(), lName;
 			NewMember(out lName, lTown, "M", 20);
@@ -200,7 +200,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void S5_CategoriesAndFriends()
+		public void CategoriesAndFriends()
 		{
 			string lName, lFriendName, lOtherName;
 			int lUserID = NewMember(out lName);
@@ -241,7 +241,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void S6_MessagesFillNewFriendsAndAreMarkedRead()
+		public void MessagesFillNewFriendsAndAreMarkedRead()
 		{
 			string lName, lFriendName;
 			int lUserID = NewMember(out lName);
@@ -276,7 +276,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void S7_AdminDeletesMemberAndErrorsAreLogged()
+		public void AdminDeletesMemberAndErrorsAreLogged()
 		{
 			string lName, lOtherName;
 			int lUserID = NewMember(out lName);
@@ -319,7 +319,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void S2_RegistrationMailsThePassword()
+		public void RegistrationMailsThePassword()
 		{
 			string lName = NewName();
 			Assert.Equal(Proxy.RegisterUserStatus.WrongSecureImageText, Register(lName, lName + "@example.test", false));

@@ -153,7 +153,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W1_HomePageShowsTheMemberCount()
+		public void HomePageShowsTheMemberCount()
 		{
 			string lName;
 			ServiceTests.NewMember(out lName);
@@ -162,7 +162,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W2_LogInWithReturnUrlAndRolesThenLogOut()
+		public void LogInWithReturnUrlAndRolesThenLogOut()
 		{
 			string lName;
 			ServiceTests.NewMember(out lName);
@@ -215,7 +215,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W3_RegistrationWithTheSecureImage()
+		public void RegistrationWithTheSecureImage()
 		{
 			string lTaken;
 			ServiceTests.NewMember(out lTaken);
@@ -251,7 +251,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W10_OperationNotPerformedPageAndTheErrorLog()
+		public void OperationNotPerformedPageAndTheErrorLog()
 		{
 			string lName;
 			int lUserID = ServiceTests.NewMember(out lName);
@@ -286,7 +286,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W4_EditProfileChangePasswordAndUploadPicture()
+		public void EditProfileChangePasswordAndUploadPicture()
 		{
 			string lName, lOtherName;
 			int lUserID = ServiceTests.NewMember(out lName);
@@ -330,7 +330,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W5_ViewAMembersProfileAndPicture()
+		public void ViewAMembersProfileAndPicture()
 		{
 			string lName, lOtherName;
 			ServiceTests.NewMember(out lName);
@@ -354,7 +354,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W6_SearchWithFiltersAcrossPages()
+		public void SearchWithFiltersAcrossPages()
 		{
 			string lTown = ServiceTests.NewName(), lName = null;
 			int[] lIDs = new int[12];
@@ -386,7 +386,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W9_AdminDeletesMembersAndDownloadsTheirConversation()
+		public void AdminDeletesMembersAndDownloadsTheirConversation()
 		{
 			// Names that sort first, so that both are on the admin's first page.
 			string lFirst = "00" + ServiceTests.NewName(), lSecond = "00" + ServiceTests.NewName(), lIgnored;
@@ -422,7 +422,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W7_FriendsListsAndTheirPopups()
+		public void FriendsListsAndTheirPopups()
 		{
 			string lName, lFriendName, lOtherName;
 			int lUserID = ServiceTests.NewMember(out lName);
@@ -484,7 +484,7 @@ namespace DatingSite.Tests
 		}
 
 		[Fact]
-		public void W8_DialogSendsMessagesAndTheUnreadCountClears()
+		public void DialogSendsMessagesAndTheUnreadCountClears()
 		{
 			string lName, lFriendName;
 			int lUserID = ServiceTests.NewMember(out lName);
